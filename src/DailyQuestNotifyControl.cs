@@ -1,0 +1,57 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DailyQuestNotifyControl : MonoBehaviour
+{
+    [SerializeField] private Text notifyText = null;
+    [SerializeField] private float pauseTime = 0;
+
+    private GuiManager guiManager;
+    private Animator animator;
+
+    private WaitForSeconds waitPause;
+
+    private bool active;
+
+    private void Awake()
+    {
+        guiManager = ServiceProvider.GuiManager;
+        animator = GetComponent<Animator>();
+        waitPause = new WaitForSeconds(pauseTime);
+    }
+
+    public void ButtonOpenDailyQuests()
+    {
+        CloseNotify();
+        guiManager.ButtonShowDailyQuests();
+    }
+
+    public void ShowDailyQuestNotify(string text)
+    {
+        SoundManager.Play("dailyQuestsComplete");
+
+        notifyText.text = text;
+        animator.SetTrigger("Enter");
+        // Each call starts its own timer, so a second pop-up within the pause can be closed early
+        // by the first timer.
+        StartCoroutine(CloseNotifyPause());
+        active = true;
+    }
+
+    public void CloseNotify()
+    {
+        // Guards against firing the Exit trigger twice when both the button and the timer close
+        // it.
+        if (!active) { return; }
+
+        animator.SetTrigger("Exit");
+        active = false;
+    }
+
+    private IEnumerator CloseNotifyPause()
+    {
+        yield return waitPause;
+        CloseNotify();
+    }
+}

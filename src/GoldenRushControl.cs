@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class GoldenRushControl : MonoBehaviour
+{
+    Animator anim;
+
+    void Awake()
+    {
+        anim = GetComponent<Animator>();
+        EventManager.onSwitchMode += OnSwitchMode;
+    }
+
+    /// <summary>
+    /// Any mode switch, whatever the new mode, resets the banner animation.
+    /// </summary>
+    void OnSwitchMode(GameMode mode)
+    {
+        anim.SetTrigger("reset");
+    }
+
+    public void SetGoldenRush()
+    {
+        anim.SetTrigger("enter");
+    }
+}
