@@ -90,7 +90,7 @@ public class CheatController : MonoBehaviour, IPointerDownHandler
         }
         else if (string.Equals(code, data.moneyCode, StringComparison.Ordinal))
         {
-            // Replaces the balance with 500000 rather than adding to it.
+            // Adds 500000 to the balance.
             gameManager.SetMoney(500000);
         }
         else if (string.Equals(code, data.disableAdsCode, StringComparison.Ordinal))

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.Scripts.Utilities;
 using Scripts.Utilities;
 using UnityEngine;
 

@@ -89,7 +89,7 @@ public class fgCSVReader
 
                     // A trailing comma at end of input also ends the line, e.g. "a," gives ["a",
                     // ""].
-                    if (c == '\n' || begin == end)
+                    if (c != ',')
                     {
                         // Done reading the line.
                         line_reader(line_number++, line);

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public static partial class Scene
+{
+    /// <summary>
+    /// SoundController, and the sound receivers on objects of their own: the full tutorial (shown
+    /// on demand, as on a first run), a chest, an animated saw, a platform and a national weapon.
+    /// </summary>
+    static partial void BuildSound()
+    {
+        Manager<SoundController>();
+
+        Make("Tutorial", null, typeof(FullTutorSoundReciever), typeof(TutorSoundReciever)).SetActive(false);
+        Make("SoundChest", null, typeof(ChestSound));
+        Set(Make("Saw", null, typeof(Animator), typeof(AnimationLoopSound), typeof(AnimationSoundReciever)).GetComponent<AnimationLoopSound>(), "key", "sawLoop");
+
+        GameObject platform = Make("SoundPlatform", null, typeof(AudioSource), typeof(PlatformThrustSound), typeof(PlatfromIdleSound));
+        Make("Body", platform, typeof(BoxCollider));
+        Set(platform.GetComponent<PlatformThrustSound>(), "soundKey", "platformThrust");
+        AudioSource idle = platform.GetComponent<AudioSource>();
+        idle.clip = Resources.Load<AudioClip>("Sounds/platformIdle");
+        idle.loop = true;
+
+        Set(Make("NationalWeapon", null, typeof(NationalKnivesSong)).GetComponent<NationalKnivesSong>(), "key", "nationalSong");
+    }
+}

@@ -1,0 +1,10 @@
+public enum GameMode
+{
+    Meditation,
+    Endless,
+    Trees,
+    Target,
+    Race,
+    Fight,
+    Boom
+}

@@ -1,0 +1,9 @@
+public enum GuiState
+{
+    Home,
+    GamePlay,
+    GameOver,
+    Weapons,
+    Achivments,
+    DailyPrize
+}

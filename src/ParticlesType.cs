@@ -1,0 +1,5 @@
+public enum ParticlesType
+{
+    Thrust,
+    Fall
+}

@@ -1,0 +1,212 @@
+using System.Collections.Generic;
+using Scripts.Utilities;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Opens and closes the catalogue's weapons in the player's saved weapon states and shows each
+/// closed weapon's price on its shop cell.
+/// </summary>
+public class ShopManager : MonoBehaviour
+{
+    /// <summary>
+    /// The weapons screen's cells, one a weapon in catalogue order, each with a "Price" child Text.
+    /// </summary>
+    [SerializeField]
+    private Transform cellsGroup;
+
+    private ShopItems shopItems;
+    private GameManager gameManager;
+    private bool needInitShop;
+
+    /// <summary>
+    /// The catalogue, loaded on first use; Resources keeps the one instance GameManager reads too.
+    /// </summary>
+    private ShopItems Items
+    {
+        get
+        {
+            if (shopItems == null)
+            {
+                shopItems = Resources.Load<ShopItems>("Shop/ShopItems");
+            }
+            return shopItems;
+        }
+    }
+
+    private void Awake()
+    {
+        gameManager = ServiceProvider.GameManager;
+
+        // Binds the cells in child order to consecutive catalogue entries.
+        int index = 0;
+        foreach (Transform cell in cellsGroup)
+        {
+            Items[index].priceText = cell.Find("Price").GetComponent<Text>();
+            index++;
+        }
+    }
+
+    private void Update()
+    {
+        // A refresh asked for later is done once the weapons screen shows.
+        if (needInitShop && cellsGroup.gameObject.activeInHierarchy)
+        {
+            InitShop();
+        }
+    }
+
+    /// <summary>
+    /// Marks the shop for a refresh; with initNow the refresh is done at once.
+    /// </summary>
+    public void NeedInitShop(bool initNow)
+    {
+        needInitShop = true;
+        if (initNow)
+        {
+            InitShop();
+        }
+    }
+
+    private void InitShop()
+    {
+        for (int i = 0; i < Items.Length; i++)
+        {
+            ShopItem item = Items[i];
+            item.priceText.text = Exists(i) || item.price == 0 ? string.Empty : item.price.ToString();
+        }
+        needInitShop = false;
+    }
+
+    public bool Exists(int index)
+    {
+        return gameManager.playerData.weaponStates[index] == ItemState.Open;
+    }
+
+    /// <summary>
+    /// Opens the weapon and marks it new.
+    /// </summary>
+    public void SetNew(int index)
+    {
+        SetState(index, ItemState.Open, true);
+        Save();
+    }
+
+    /// <summary>
+    /// Opens the item's weapon; byCoins pays its price and counts a shop purchase for the quests.
+    /// </summary>
+    public void GetWeapon(ShopItem item, bool isNew, bool byCoins)
+    {
+        if (byCoins)
+        {
+            gameManager.SetMoney(-item.price);
+            Singleton<DailyQuestsControl>.Instance.ShopBuy();
+        }
+        SetState(item.number - 1, ItemState.Open, isNew);
+        Save();
+    }
+
+    public ShopItem[] GetAllClosedVideoCostWeapons()
+    {
+        List<ShopItem> closed = new List<ShopItem>();
+        for (int i = 0; i < Items.Length; i++)
+        {
+            if (Items[i].costType == CostType.Video && !Exists(i))
+            {
+                closed.Add(Items[i]);
+            }
+        }
+        return closed.ToArray();
+    }
+
+    public void GetAllWeapons()
+    {
+        for (int i = 0; i < Items.Length; i++)
+        {
+            SetState(i, ItemState.Open, false);
+        }
+        Save();
+    }
+
+    public void GetVideoCostWeapons()
+    {
+        SetCostTypeState(CostType.Video, ItemState.Open);
+    }
+
+    public void GetUSDCostWeapons()
+    {
+        SetCostTypeState(CostType.USD, ItemState.Open);
+    }
+
+    public void GetAchievementPack()
+    {
+        SetCostTypeState(CostType.Achievement, ItemState.Open);
+    }
+
+    public void GetDailyPrizePack()
+    {
+        SetCostTypeState(CostType.DailyPrize, ItemState.Open);
+    }
+
+    public void LockDailyPrizePack()
+    {
+        SetCostTypeState(CostType.DailyPrize, ItemState.Closed);
+    }
+
+    /// <summary>
+    /// Closes every weapon but the basic ones.
+    /// </summary>
+    public void LockAllWeapons()
+    {
+        for (int i = 0; i < Items.Length; i++)
+        {
+            if (Items[i].costType != CostType.Basic)
+            {
+                SetState(i, ItemState.Closed, false);
+            }
+        }
+        Save();
+    }
+
+    /// <summary>
+    /// Opens the weapons of a bought weapons pack, marked new.
+    /// </summary>
+    public void OpenPack(int pack)
+    {
+        for (int i = 0; i < Items.Length; i++)
+        {
+            if (Items[i].costType == CostType.USD && Items[i].pack == pack)
+            {
+                SetState(i, ItemState.Open, true);
+            }
+        }
+        Save();
+    }
+
+    private void SetCostTypeState(CostType costType, ItemState state)
+    {
+        for (int i = 0; i < Items.Length; i++)
+        {
+            if (Items[i].costType == costType)
+            {
+                SetState(i, state, false);
+            }
+        }
+        Save();
+    }
+
+    private void SetState(int index, ItemState state, bool isNew)
+    {
+        gameManager.playerData.weaponStates[index] = state;
+        if (isNew)
+        {
+            gameManager.playerData.weaponsNovelty[index] = true;
+        }
+    }
+
+    private void Save()
+    {
+        gameManager.SavePlayerData();
+        NeedInitShop(true);
+    }
+}

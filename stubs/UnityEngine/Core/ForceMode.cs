@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: ForceMode, how Rigidbody.AddForce/AddTorque count their argument.
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force = 0,
+        Acceleration = 5,
+        Impulse = 1,
+        VelocityChange = 2
+    }
+}

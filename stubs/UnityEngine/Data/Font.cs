@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: Font, a font asset (never drawn, only named).
+namespace UnityEngine
+{
+    public class Font : Object
+    {
+        public Font()
+        {
+        }
+
+        public Font(string name)
+        {
+            this.name = name;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using Scripts.Utilities;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LocalizationTests
+{
+    [Fact]
+    public void LabelsShowEnglishAtStartAndRussianAfterLanguageChange()
+    {
+        TestScene.Start();
+        Text play = Scene.Find("Canvas/Home/PlayLabel").GetComponent<Text>();
+        TextMesh best = Scene.Find("BestLabel").GetComponent<TextMesh>();
+        TMP_Text welcome = Scene.Find("Canvas/Home/WelcomeLabel").GetComponent<TMP_Text>();
+        Assert.Equal("Tap to play", play.text);
+        Assert.Equal("Best score", best.text);
+        Assert.Equal("Hello, knife thrower!", welcome.text);
+
+        Singleton<LocalizationManager>.Instance.SetLanguage("Russian");
+
+        Assert.Equal("Нажми, чтобы играть", play.text);
+        Assert.Equal("Рекорд", best.text);
+        Assert.Equal("Привет, метатель ножей!", welcome.text);
+        Assert.Equal("Russian", play.font.name);
+    }
+
+    [Fact]
+    public void KeyMissingFromTableComesBackAsItself()
+    {
+        TestScene.Start();
+        Assert.Equal("no_such_key", Singleton<LocalizationManager>.Instance.GetTextByKey("no_such_key"));
+    }
+
+    [Fact]
+    public void QuotedCellWithCommaReadsWhole()
+    {
+        TestScene.Start();
+        Assert.Equal("Hello, knife thrower!", Singleton<LocalizationManager>.Instance.GetTextByKey("ui_welcome"));
+    }
+}

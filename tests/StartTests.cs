@@ -1,0 +1,74 @@
+using System;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void TheSaveComesBackAndAFreshFolderGivesAFreshPlayer()
+    {
+        string dataDir = TestScene.Start();
+        GameManager gameManager = Scene.GameManager;
+        Assert.Equal(GuiState.Home, Scene.GuiManager.GetCurrentGuiState());
+        Assert.True(Scene.Home.activeSelf);
+        Assert.False(Scene.GamePlay.activeSelf);
+
+        DateTime date = new DateTime(2024, 5, 17, 10, 30, 15);
+        int coins = gameManager.playerData.coins;
+        gameManager.SetMoney(150);
+        gameManager.playerData.lastGachaSpinDate = date;
+        gameManager.playerData.prevPosEndless = null;
+        gameManager.playerDataU4.dailyPrizeLastDay = date;
+        gameManager.SavePlayerData();
+
+        TestScene.Start(dataDir);
+        gameManager = Scene.GameManager;
+        Assert.Equal(coins + 150, gameManager.playerData.coins);
+        Assert.Equal(date, gameManager.playerData.lastGachaSpinDate);
+        Assert.Equal(date, (DateTime)gameManager.playerDataU4.dailyPrizeLastDay);
+        Assert.Null(gameManager.playerData.prevPosEndless);
+        Assert.Equal(2, gameManager.playerData.gameVisit);
+
+        TestScene.Start();
+        PlayerData fresh = Scene.GameManager.playerData;
+        ShopItems shopItems = UnityEngine.Resources.Load<ShopItems>("Shop/ShopItems");
+        Assert.Equal(0, fresh.coins);
+        Assert.Equal(1, fresh.saveVersion);
+        Assert.Equal(1, fresh.gameVisit);
+        Assert.Null(fresh.prevPosEndless);
+        Assert.Equal("English", fresh.language);
+        Assert.Equal(shopItems.Length, fresh.weaponStates.Count);
+        Assert.Equal(shopItems.Length, fresh.weaponsNovelty.Count);
+        for (int i = 0; i < shopItems.Length; i++)
+        {
+            Assert.Equal(shopItems[i].costType == CostType.Basic ? ItemState.Open : ItemState.Closed, fresh.weaponStates[i]);
+        }
+        Assert.True(Scene.GameManager.playerDataU1.sound);
+        Assert.Equal(60, Scene.GameManager.playerDataU2.nextRewardVideoWatchingMinutes);
+        Assert.Equal(100f, Scene.GameManager.playerComplexity.comboComplexityNotSticks);
+    }
+
+    [Fact]
+    public void SpendingIsNotEarningAndNoAdsSkipsTheInterstitial()
+    {
+        TestScene.Start();
+        GameManager gameManager = Scene.GameManager;
+        gameManager.SetMoney(300);
+        gameManager.SetMoney(-100);
+        Assert.Equal(200, gameManager.playerData.coins);
+        Assert.Equal(300, gameManager.playerDataU2.allEarnedCoins);
+
+        int shown = AdNetwork.Ads.InterstitialsShown;
+        for (int i = 0; i < 6; i++)
+        {
+            gameManager.gameOverInterstitialModule.ShowInterstitial();
+        }
+        Assert.Equal(shown + 2, AdNetwork.Ads.InterstitialsShown);
+
+        gameManager.NoAdsPurchased();
+        for (int i = 0; i < 6; i++)
+        {
+            gameManager.gameOverInterstitialModule.ShowInterstitial();
+        }
+        Assert.Equal(shown + 2, AdNetwork.Ads.InterstitialsShown);
+    }
+}
