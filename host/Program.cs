@@ -67,8 +67,7 @@ public static class Program
                 }
                 break;
             case "collide":
-                GameObject go = Get(a[1]);
-                Collider part = arg == null ? go.GetComponentInChildren<Collider>(true) : Child(go.transform, arg).GetComponent<Collider>();
+                Collider part = arg == null ? FirstCollider(a[1]) : Part(a[1], arg);
                 Engine.Collide(part, FirstCollider(a[2]), part.transform.position);
                 break;
             case "enter":
@@ -105,6 +104,15 @@ public static class Program
         Collider c = Get(path).GetComponentInChildren<Collider>(true);
         if (c == null)
             throw new ArgumentException("no collider in " + path);
+        return c;
+    }
+
+    private static Collider Part(string path, string name)
+    {
+        Transform child = Child(Get(path).transform, name);
+        Collider c = child == null ? null : child.GetComponent<Collider>();
+        if (c == null)
+            throw new ArgumentException("no collider on " + name + " in " + path);
         return c;
     }
 
@@ -191,20 +199,29 @@ public static class Program
     private static void Drag(GameObject go, Vector2 delta)
     {
         PointerEventData data = Pointer(touch);
-        foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
-            h.OnPointerDown(data);
+        Send(go, "OnPointerDown", data);
         data.dragging = true;
-        foreach (IBeginDragHandler h in go.GetComponents<IBeginDragHandler>())
-            h.OnBeginDrag(data);
+        Send(go, "OnBeginDrag", data);
         data.delta = delta;
         data.position = touch + delta;
-        foreach (IDragHandler h in go.GetComponents<IDragHandler>())
-            h.OnDrag(data);
-        foreach (IEndDragHandler h in go.GetComponents<IEndDragHandler>())
-            h.OnEndDrag(data);
+        Send(go, "OnDrag", data);
+        Send(go, "OnEndDrag", data);
         data.dragging = false;
-        foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>())
-            h.OnPointerUp(data);
+        Send(go, "OnPointerUp", data);
+    }
+
+    /// <summary>
+    /// The event to each component's public handler of that name: a handler interface's, or a
+    /// method an EventTrigger would call.
+    /// </summary>
+    private static void Send(GameObject go, string name, PointerEventData data)
+    {
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            MethodInfo m = c.GetType().GetMethod(name, new[] { typeof(PointerEventData) }) ?? c.GetType().GetMethod(name, new[] { typeof(BaseEventData) });
+            if (m != null)
+                m.Invoke(c, new object[] { data });
+        }
     }
 
     /// <summary>
@@ -230,6 +247,8 @@ public static class Program
                 s.Append(" sprite=").Append(Name(((SpriteRenderer)c).sprite));
             else if (c is Toggle)
                 s.Append(" isOn=").Append(((Toggle)c).isOn);
+            else if (c is AudioSource && ((AudioSource)c).isPlaying)
+                s.Append(" playing=").Append(Name(((AudioSource)c).clip)).Append(((AudioSource)c).loop ? " (loop)" : "");
             else if (c is Animator && ((Animator)c).FiredTriggers.Count > 0)
                 s.Append(" trigger=").Append(((Animator)c).FiredTriggers[((Animator)c).FiredTriggers.Count - 1]);
             if ((c is Behaviour && !((Behaviour)c).enabled) || (c is Renderer && !((Renderer)c).enabled))

@@ -4,8 +4,9 @@ using UnityEngine.UI;
 public static partial class Scene
 {
     /// <summary>
-    /// The hidden developer panel: ten presses on Canvas/Home/Cheats open Canvas/CheatPanel, whose
-    /// input hands each entry to the controller's OnEndEdit. The shipped data has no codes.
+    /// The hidden developer panel: ten presses on Canvas/Cheats (a hidden spot on the always-shown
+    /// canvas) open Canvas/CheatPanel, whose input hands each entry to the controller's OnEndEdit.
+    /// The shipped data has no codes.
     /// </summary>
     static partial void BuildCheats()
     {
@@ -13,7 +14,7 @@ public static partial class Scene
         Make("Input", panel, typeof(Text));
         panel.SetActive(false);
 
-        CheatController cheats = Make("Cheats", Home, typeof(CheatController)).GetComponent<CheatController>();
+        CheatController cheats = Make("Cheats", Canvas, typeof(CheatController)).GetComponent<CheatController>();
         Set(cheats, "cheatGo", panel);
         Set(cheats, "data", Resources.Load<CheatsData>("Cheats/CheatsData"));
     }

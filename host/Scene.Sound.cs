@@ -4,7 +4,8 @@ public static partial class Scene
 {
     /// <summary>
     /// SoundController, and the sound receivers on objects of their own: the full tutorial (shown
-    /// on demand, as on a first run), a chest, an animated saw, a platform and a national weapon.
+    /// on demand, as on a first run), a chest, an animated saw and a platform. NationalKnivesSong
+    /// sits on its weapon skin (Weapons/NationalSong, see Scene.Knife.cs).
     /// </summary>
     static partial void BuildSound()
     {
@@ -20,7 +21,5 @@ public static partial class Scene
         AudioSource idle = platform.GetComponent<AudioSource>();
         idle.clip = Resources.Load<AudioClip>("Sounds/platformIdle");
         idle.loop = true;
-
-        Set(Make("NationalWeapon", null, typeof(NationalKnivesSong)).GetComponent<NationalKnivesSong>(), "key", "nationalSong");
     }
 }

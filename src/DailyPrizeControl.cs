@@ -395,6 +395,7 @@ public class DailyPrizeControl : MonoBehaviour
 		// The claim date and day counter are saved before the exit animation runs.
 		gameManager.playerDataU4.dailyPrizeLastDay = DateTime.UtcNow;
 		gameManager.playerDataU4.dailyPrizeDay++;
+		gameManager.SavePlayerData();
 
 		guiManager.FlashLight();
 

@@ -587,7 +587,7 @@ public class GachaControl : MonoBehaviour
         }
         else
         {
-            StartCoroutine(GachaFinishClose());
+            StartCoroutine(WaitToActiveRemind());
         }
     }
 

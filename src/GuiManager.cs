@@ -91,15 +91,20 @@ public class GuiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows this screen only.
+    /// Shows this screen only. The others are hidden first, so a screen whose OnEnable switches
+    /// to another one (the daily prize timer on home) is not hidden again afterwards.
     /// </summary>
     private void SetScreen(GameObject screen, GuiState state)
     {
         foreach (GameObject go in screens)
         {
-            go.SetActive(go == screen);
+            if (go != screen)
+            {
+                go.SetActive(false);
+            }
         }
         guiState = state;
+        screen.SetActive(true);
     }
 
     public GuiState GetCurrentGuiState()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class CheatTests
 {
-    private static CheatController Cheats => Scene.Find("Canvas/Home/Cheats").GetComponent<CheatController>();
+    private static CheatController Cheats => Scene.Find("Canvas/Cheats").GetComponent<CheatController>();
     private static GameObject Panel => Scene.Find("Canvas/CheatPanel");
 
     private static void Press(int times)
@@ -82,7 +82,7 @@ public class CheatTests
         gameManager.playerData.weaponStates[shopItems.Length - 1] = ItemState.Open;
         Enter("reset");
         Assert.Equal(0, gameManager.playerData.coins);
-        Assert.Equal(GuiState.Home, Scene.GuiManager.GetCurrentGuiState());
+        Assert.Equal(0, gameManager.playerDataU2.allEarnedCoins);
         TestScene.Start(dataDir);
         Assert.Equal(0, Scene.GameManager.playerData.coins);
         Assert.Equal(1, Scene.GameManager.playerData.gameVisit);

@@ -10,6 +10,10 @@ public class LocalizationTests
     public void LabelsShowEnglishAtStartAndRussianAfterLanguageChange()
     {
         TestScene.Start();
+        // Today's daily prize taken, so the home screen stays up.
+        Scene.GameManager.playerDataU4.dailyPrizeLastDay = System.DateTime.UtcNow;
+        Scene.GuiManager.ButtonHome();
+        Engine.Step(0.02f);
         Text play = Scene.Find("Canvas/Home/PlayLabel").GetComponent<Text>();
         TextMesh best = Scene.Find("BestLabel").GetComponent<TextMesh>();
         TMP_Text welcome = Scene.Find("Canvas/Home/WelcomeLabel").GetComponent<TMP_Text>();

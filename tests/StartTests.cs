@@ -8,11 +8,11 @@ public class StartTests
     {
         string dataDir = TestScene.Start();
         GameManager gameManager = Scene.GameManager;
-        Assert.Equal(GuiState.Home, Scene.GuiManager.GetCurrentGuiState());
-        Assert.True(Scene.Home.activeSelf);
-        Assert.False(Scene.GamePlay.activeSelf);
+        // A fresh player's first daily prize is due: its screen opens over the home screen.
+        Assert.Equal(GuiState.DailyPrize, Scene.GuiManager.GetCurrentGuiState());
 
-        DateTime date = new DateTime(2024, 5, 17, 10, 30, 15);
+        // Claimed an hour ago: the next start stays on the home screen.
+        DateTime date = DateTime.UtcNow.AddHours(-1);
         int coins = gameManager.playerData.coins;
         gameManager.SetMoney(150);
         gameManager.playerData.lastGachaSpinDate = date;
@@ -22,6 +22,9 @@ public class StartTests
 
         TestScene.Start(dataDir);
         gameManager = Scene.GameManager;
+        Assert.Equal(GuiState.Home, Scene.GuiManager.GetCurrentGuiState());
+        Assert.True(Scene.Home.activeSelf);
+        Assert.False(Scene.DailyPrize.activeSelf);
         Assert.Equal(coins + 150, gameManager.playerData.coins);
         Assert.Equal(date, gameManager.playerData.lastGachaSpinDate);
         Assert.Equal(date, (DateTime)gameManager.playerDataU4.dailyPrizeLastDay);

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class AchivmentsTests
+{
+    private const string PopUp = "Canvas/PopUps/AchivmentPopUp";
+
+    private static AchivmentsManager Manager => ServiceProvider.AchivmentsManager;
+
+    private static string Text(string path) => Scene.Find(path).GetComponent<Text>().text;
+
+    [Fact]
+    public void AnUnlockShowsThePopUpWithThatEntry()
+    {
+        TestScene.Start();
+        AchivmentsControl.Instance.CheckLogoTap();
+
+        Assert.True(Scene.Find(PopUp).activeInHierarchy);
+        Assert.Equal("Reach the end of the shop", Text(PopUp + "/Description"));
+        Assert.Equal("100", Text(PopUp + "/TakeButton/Text"));
+        Assert.Equal("300", Text(PopUp + "/X3Button/Text"));
+        Assert.False(Scene.Find(PopUp + "/KnifeButton").activeSelf);
+        Assert.Equal(AchivmentState.Open, Scene.GameManager.playerData.achivmentStates[41]);
+    }
+
+    [Fact]
+    public void AGoldRewardPaysItsCoinsIsSavedAsRewardedAndCounted()
+    {
+        string dataDir = TestScene.Start();
+        int coins = Scene.GameManager.playerData.coins;
+        AchivmentsControl.Instance.CheckLogoTap();
+        Manager.RewardButton();
+        Assert.Equal(coins + 100, Scene.GameManager.playerData.coins);
+
+        Manager.NextReward();
+        Assert.False(Scene.Find(PopUp).activeSelf);
+        Assert.Equal("1/54", Text("Canvas/Achivments/Amount"));
+
+        TestScene.Start(dataDir);
+        Assert.Equal(AchivmentState.Rewarded, Scene.GameManager.playerData.achivmentStates[41]);
+        Assert.Equal(coins + 100, Scene.GameManager.playerData.coins);
+        Assert.Equal("1/54", Text("Canvas/Achivments/Amount"));
+    }
+
+    [Fact]
+    public void TheVideoButtonPaysThreeTimes()
+    {
+        TestScene.Start();
+        int coins = Scene.GameManager.playerData.coins;
+        AchivmentsControl.Instance.WinWeapon();
+        Manager.AdsRewardButton();
+        Assert.Equal(coins + 600, Scene.GameManager.playerData.coins);
+        Assert.Equal(AchivmentState.Rewarded, Scene.GameManager.playerData.achivmentStates[34]);
+    }
+
+    [Fact]
+    public void AKnifeRewardOpensThatWeaponAndThenTheWeaponsScreen()
+    {
+        TestScene.Start();
+        Manager.NewAchivment(3);
+        Assert.True(Scene.Find(PopUp + "/KnifeButton").activeSelf);
+        Assert.False(Scene.Find(PopUp + "/TakeButton").activeSelf);
+
+        Manager.RewardButton();
+        Assert.Equal(ItemState.Open, Scene.GameManager.playerData.weaponStates[40]);
+        Assert.True(Scene.GameManager.playerData.weaponsNovelty[40]);
+
+        Manager.NextReward();
+        Assert.False(Scene.Find(PopUp).activeSelf);
+        Assert.Equal(GuiState.Weapons, Scene.GuiManager.GetCurrentGuiState());
+        Assert.True(Scene.Weapons.activeSelf);
+    }
+
+    [Fact]
+    public void ASavedListShorterThanTheAssetIsPaddedWithClosed()
+    {
+        string dataDir = TestScene.Start();
+        List<AchivmentState> states = Scene.GameManager.playerData.achivmentStates;
+        states.Clear();
+        states.AddRange(Enumerable.Repeat(AchivmentState.Rewarded, 50));
+        Scene.GameManager.SavePlayerData();
+
+        TestScene.Start(dataDir);
+        states = Scene.GameManager.playerData.achivmentStates;
+        Assert.Equal(54, states.Count);
+        Assert.All(states.Take(50), s => Assert.Equal(AchivmentState.Rewarded, s));
+        Assert.All(states.Skip(50), s => Assert.Equal(AchivmentState.Closed, s));
+        Assert.Equal("50/54", Text("Canvas/Achivments/Amount"));
+    }
+}
