@@ -44,11 +44,15 @@ public static partial class Scene
         Set(control, "dailyPrizeAnimator", gifts.GetComponent<Animator>());
         Set(control, "coinsAnimator", coins.GetComponent<Animator>());
         Set(control, "weaponsAnimator", weapon.GetComponent<Animator>());
-        Set(control, "particlesGo", Make("Salute", DailyPrize, typeof(ParticleSystem)));
+        GameObject salute = Make("Salute", DailyPrize, typeof(ParticleSystem));
+        GameObject coinsParticles = Make("CoinsParticles", DailyPrize, typeof(ParticleSystem));
+        GameObject bgLight = Make("BgLight", DailyPrize, typeof(Image));
+        GameObject loading = Make("Loading", DailyPrize);
+        Set(control, "particlesGo", salute);
         Set(control, "weaponGo", weapon);
-        Set(control, "coinsParticlesGo", Make("CoinsParticles", DailyPrize, typeof(ParticleSystem)));
+        Set(control, "coinsParticlesGo", coinsParticles);
         Set(control, "coinsAmountGroup", amount);
-        Set(control, "bgLightGo", Make("BgLight", DailyPrize, typeof(Image)));
+        Set(control, "bgLightGo", bgLight);
         Set(control, "buttonGet", Make("ButtonGet", DailyPrize));
         Set(control, "buttonOk", Make("ButtonOk", DailyPrize));
         Set(control, "dailyTextGo", Make("DailyText", DailyPrize));
@@ -56,14 +60,14 @@ public static partial class Scene
         Set(control, "buttonCollectWeapon", Make("ButtonCollectWeapon", DailyPrize));
         Set(control, "buttonCollectSmall", Make("ButtonCollectSmall", DailyPrize));
         Set(control, "buttonCollectX3", Make("ButtonCollectX3", DailyPrize));
-        Set(control, "loadingGo", Make("Loading", DailyPrize));
+        Set(control, "loadingGo", loading);
         Set(control, "typeText", Make("TypeText", DailyPrize, typeof(Text)).GetComponent<Text>());
         Set(control, "coinsAmountText", Make("CoinsAmountText", amount, typeof(Text)).GetComponent<Text>());
         Set(control, "curve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
         Set(control, "coinsTarget", coinsTarget.transform);
-        foreach (string name in new[] { "CoinsAmount", "Weapon", "Salute", "CoinsParticles", "BgLight", "Loading" })
+        foreach (GameObject go in new[] { amount, weapon, salute, coinsParticles, bgLight, loading })
         {
-            DailyPrize.transform.Find(name == "CoinsAmount" ? "Coins/CoinsAmount" : name).gameObject.SetActive(false);
+            go.SetActive(false);
         }
 
         DailyPrizeTimer timer = Make("DailyPrizeTimer", Home, typeof(DailyPrizeTimer)).GetComponent<DailyPrizeTimer>();

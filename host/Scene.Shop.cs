@@ -98,11 +98,14 @@ public static partial class Scene
         Set(preview, "unlitMaterial", Resources.Load<Material>("Materials/WeaponUnlit"));
         Set(preview, "ambientColor", new Color(0.8f, 0.8f, 0.8f));
 
-        // Built active so that its Awake runs at load; GuiManager hides it on the home screen.
+        // The control is active, so that its Awake runs at load: its callers need it awake before
+        // it is shown. GuiManager shows and hides its Window.
         GameplayKnifeRewardedControl offer = Make("KnifeRewarded", PopUps, typeof(GameplayKnifeRewardedControl)).GetComponent<GameplayKnifeRewardedControl>();
-        Set(offer, "weaponImage", Make("Weapon", offer.gameObject, typeof(Image)).GetComponent<Image>());
-        Set(offer, "countText", Make("Count", offer.gameObject, typeof(Text)).GetComponent<Text>());
-        GameObject offerWeapons = Make("Weapons", offer.gameObject);
+        GameObject window = Make("Window", offer.gameObject);
+        window.SetActive(false);
+        Set(offer, "weaponImage", Make("Weapon", window, typeof(Image)).GetComponent<Image>());
+        Set(offer, "countText", Make("Count", window, typeof(Text)).GetComponent<Text>());
+        GameObject offerWeapons = Make("Weapons", window);
         Transform[] offerWeaponTransforms = new Transform[items.Length];
         for (int i = 0; i < offerWeaponTransforms.Length; i++)
         {

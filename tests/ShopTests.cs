@@ -6,6 +6,7 @@ using Xunit;
 
 public class ShopTests
 {
+    private static GameObject Window => Scene.Find("Canvas/PopUps/KnifeRewarded/Window");
     private static GameplayKnifeRewardedControl Offer => Scene.Find("Canvas/PopUps/KnifeRewarded").GetComponent<GameplayKnifeRewardedControl>();
     private static ShopManager Shop => Scene.Provider.shopManager;
 
@@ -21,7 +22,7 @@ public class ShopTests
         }
         Assert.True(Offer.IsGameplayRewardedAvailable());
         Offer.SetGameplayKnifeRewarded();
-        Assert.True(Offer.gameObject.activeSelf);
+        Assert.True(Window.activeSelf);
         return Shop.GetAllClosedVideoCostWeapons()[0];
     }
 
@@ -41,9 +42,9 @@ public class ShopTests
     {
         TestScene.Start();
         ShopItem item = OfferOnly(20);
-        Text count = Scene.Find("Canvas/PopUps/KnifeRewarded/Count").GetComponent<Text>();
+        Text count = Scene.Find("Canvas/PopUps/KnifeRewarded/Window/Count").GetComponent<Text>();
         Assert.Equal("3", count.text);
-        Assert.True(Scene.Find("Canvas/PopUps/KnifeRewarded/Weapons/Weapon21").activeSelf);
+        Assert.True(Scene.Find("Canvas/PopUps/KnifeRewarded/Window/Weapons/Weapon21").activeSelf);
 
         Offer.ButtonWatchAds();
         Assert.Equal("2", count.text);
@@ -56,7 +57,7 @@ public class ShopTests
         Assert.True(Shop.Exists(20));
         Assert.True(Scene.GameManager.playerData.weaponsNovelty[20]);
         Assert.Equal("", item.priceText.text);
-        Assert.False(Offer.gameObject.activeSelf);
+        Assert.False(Window.activeSelf);
         Assert.Equal(GuiState.Weapons, Scene.GuiManager.GetCurrentGuiState());
         Assert.True(Scene.Weapons.activeSelf);
     }
@@ -73,7 +74,7 @@ public class ShopTests
         }
         Assert.Equal(2, item.price);
         Assert.False(Shop.Exists(27));
-        Assert.False(Offer.gameObject.activeSelf);
+        Assert.False(Window.activeSelf);
         Assert.False(gameManager.CheckVideoLimit());
         Assert.False(Offer.IsGameplayRewardedAvailable());
 
@@ -96,7 +97,7 @@ public class ShopTests
             Assert.True(Offer.IsGameplayRewardedAvailable());
             Offer.SetGameplayKnifeRewarded();
             Offer.ButtonDecline();
-            Assert.False(Offer.gameObject.activeSelf);
+            Assert.False(Window.activeSelf);
         }
         Assert.Equal(shown + 1, AdNetwork.Ads.InterstitialsShown);
     }
