@@ -518,6 +518,7 @@ public class DailyPrizeControl : MonoBehaviour
 		coinsParticleSystem.SetParticles(m_Particles, amount);
 
 		gameManager.SetMoney(curDayGiftParams.coinsAmount);
+		gameManager.SavePlayerData();
 
 		coinsParticlesGo.SetActive(false);
 

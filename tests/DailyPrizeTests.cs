@@ -36,6 +36,7 @@ public class DailyPrizeTests
         TestScene.Start(dataDir);
         Assert.Equal(GuiState.Home, Scene.GuiManager.GetCurrentGuiState());
         Assert.Equal(1, Scene.GameManager.playerDataU4.dailyPrizeDay);
+        Assert.Equal(100, Scene.GameManager.playerData.coins);
     }
 
     [Fact]

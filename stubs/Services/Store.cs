@@ -8,13 +8,11 @@ namespace AppStore
 {
     /// <summary>
     /// The app store: products are registered with their id and price (in dollars); a purchase
-    /// is answered unpaid, unless a test set AnswerPaid. Each purchase asked is logged and kept.
+    /// is answered unpaid, unless a test set AnswerPaid. Each purchase asked is logged.
     /// </summary>
     public static class Store
     {
         public static bool AnswerPaid;
-
-        public static readonly List<string> Purchases = new List<string>();
 
         private static readonly Dictionary<string, decimal> prices = new Dictionary<string, decimal>();
 
@@ -39,7 +37,6 @@ namespace AppStore
         public static void Purchase(string productId, Action<bool> result)
         {
             bool paid = AnswerPaid && prices.ContainsKey(productId);
-            Purchases.Add(productId);
             Debug.Log("Store: purchase " + productId + (paid ? " paid" : " unpaid"));
             result(paid);
         }

@@ -1,14 +1,10 @@
-// Stand-in for Unity UI's UnityEngine.EventSystems: UIBehaviour, EventSystem, event data and the pointer and drag handlers.
+// Stand-in for Unity UI's UnityEngine.EventSystems: EventSystem, event data and the pointer and drag handlers.
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour
-    {
-    }
-
     /// <summary>
     /// The owner of event data; the host builds event data itself, so it holds nothing.
     /// </summary>
-    public class EventSystem : UIBehaviour
+    public class EventSystem : MonoBehaviour
     {
     }
 
@@ -32,31 +28,27 @@ namespace UnityEngine.EventSystems
         public float clickTime { get; set; }
     }
 
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }
 
-    public interface IDragHandler : IEventSystemHandler
+    public interface IDragHandler
     {
         void OnDrag(PointerEventData eventData);
     }
 
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }

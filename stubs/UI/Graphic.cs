@@ -1,9 +1,7 @@
-// Stand-in for Unity UI: Graphic, MaskableGraphic, Image, RawImage and Text (kept, not drawn).
-using UnityEngine.EventSystems;
-
+// Stand-in for Unity UI: Graphic, Image, RawImage and Text (kept, not drawn).
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
@@ -11,20 +9,16 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => transform as RectTransform;
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         private string m_Text = string.Empty;
 

@@ -2,11 +2,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Toggle : Selectable
+    public class Toggle : MonoBehaviour
     {
         public class ToggleEvent : UnityEvent<bool>
         {
@@ -72,7 +71,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : UIBehaviour
+    public class ToggleGroup : MonoBehaviour
     {
         [SerializeField] private bool m_AllowSwitchOff;
 

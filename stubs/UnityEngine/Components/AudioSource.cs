@@ -3,32 +3,32 @@ namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
-        private float endTime = float.NegativeInfinity;
+        private bool playing;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
 
         /// <summary>
-        /// True from Play until Stop for a looped clip, else until the clip's length has passed.
+        /// True from Play until Stop for a looped clip; clips here have no length, so a clip that
+        /// does not loop is over at once.
         /// </summary>
-        public bool isPlaying => isActiveAndEnabled && Time.time < endTime;
+        public bool isPlaying => isActiveAndEnabled && playing;
 
         public void Play()
         {
             if (Begin(clip))
-                endTime = loop ? float.PositiveInfinity : Time.time + clip.length;
+                playing = loop;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        public void PlayOneShot(AudioClip clip)
         {
-            if (Begin(clip))
-                endTime = Mathf.Max(endTime, Time.time + clip.length);
+            Begin(clip);
         }
 
         public void Stop()
         {
-            endTime = float.NegativeInfinity;
+            playing = false;
         }
 
         private bool Begin(AudioClip clip)

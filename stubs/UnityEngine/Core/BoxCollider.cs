@@ -3,10 +3,6 @@ namespace UnityEngine
 {
     public sealed class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-
         public Vector3 size { get; set; } = Vector3.one;
-
-        internal override Bounds ShapeBounds() => BoxBounds(center, size);
     }
 }

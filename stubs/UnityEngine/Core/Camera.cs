@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        private float aspectRatio = -1f;
-
         public bool orthographic { get; set; }
 
         public float orthographicSize { get; set; } = 5f;
@@ -15,16 +13,8 @@ namespace UnityEngine
 
         public float nearClipPlane { get; set; } = 0.3f;
 
-        public float farClipPlane { get; set; } = 1000f;
-
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-
-        /// <summary>Width over height: the screen's unless set.</summary>
-        public float aspect
-        {
-            get => aspectRatio > 0f ? aspectRatio : (float)Screen.width / Screen.height;
-            set => aspectRatio = value;
-        }
+        /// <summary>Width over height: the screen's.</summary>
+        public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>The first enabled camera on an active object tagged MainCamera.</summary>
         public static Camera main
@@ -48,21 +38,6 @@ namespace UnityEngine
             Vector3 local = ViewPoint(position.x, position.y, nearClipPlane);
             Quaternion rotation = transform.rotation;
             return new Ray(transform.position + rotation * local, orthographic ? rotation * Vector3.forward : rotation * local);
-        }
-
-        /// <summary>The world point at the screen point, position.z units in front of the camera.</summary>
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return transform.position + transform.rotation * ViewPoint(position.x, position.y, position.z);
-        }
-
-        /// <summary>Screen pixels of the world point; z is its depth in front of the camera.</summary>
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfHeight = HalfHeight(local.z);
-            float halfWidth = halfHeight * aspect;
-            return new Vector3((local.x / halfWidth + 1f) * 0.5f * Screen.width, (local.y / halfHeight + 1f) * 0.5f * Screen.height, local.z);
         }
 
         private float HalfHeight(float depth)

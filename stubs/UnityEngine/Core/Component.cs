@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: Component, a part attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -19,12 +17,6 @@ namespace UnityEngine
 
         public Transform transform => owner?.transform;
 
-        public string tag
-        {
-            get => owner.tag;
-            set => owner.tag = value;
-        }
-
         public bool CompareTag(string tag) => owner.CompareTag(tag);
 
         internal override string GetName() => ReferenceEquals(owner, null) ? base.GetName() : owner.GetName();
@@ -41,27 +33,13 @@ namespace UnityEngine
             }
         }
 
-        public Component GetComponent(Type type) => owner.GetComponent(type);
-
         public T GetComponent<T>() => owner.GetComponent<T>();
-
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
-
-        public Component[] GetComponents(Type type) => owner.GetComponents(type);
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => owner.GetComponentInChildren(type, includeInactive);
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => owner.GetComponentsInChildren(type, includeInactive);
-
         public T GetComponentInParent<T>(bool includeInactive = false) => owner.GetComponentInParent<T>(includeInactive);
-
-        public Component GetComponentInParent(Type type, bool includeInactive = false) => owner.GetComponentInParent(type, includeInactive);
-
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
 
         public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
 

@@ -1,24 +1,16 @@
-// Stand-in for the Unity engine: ContactPoint, where and how two colliders touched.
+// Stand-in for the Unity engine: ContactPoint, where two colliders touched.
 namespace UnityEngine
 {
     public struct ContactPoint
     {
-        internal ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider)
+        internal ContactPoint(Vector3 point, Collider thisCollider)
         {
             this.point = point;
-            this.normal = normal;
             this.thisCollider = thisCollider;
-            this.otherCollider = otherCollider;
         }
 
         public Vector3 point { get; }
 
-        public Vector3 normal { get; }
-
         public Collider thisCollider { get; }
-
-        public Collider otherCollider { get; }
-
-        public float separation => 0f;
     }
 }

@@ -5,25 +5,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
-        internal readonly string methodName;
         internal bool done;
         private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         private readonly List<Coroutine> waiters = new List<Coroutine>();
         private object waitingFor;
         private int yieldFrame;
-        private int yieldFixedStep;
-        private bool yieldedAtEndOfFrame;
         private double resumeTime;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator root)
         {
             this.owner = owner;
-            this.root = root;
-            this.methodName = methodName;
             stack.Push(root);
         }
 
@@ -74,8 +68,6 @@ namespace UnityEngine
                 }
                 waitingFor = current;
                 yieldFrame = Time.frameCount;
-                yieldFixedStep = Engine.fixedSteps;
-                yieldedAtEndOfFrame = Engine.phase == Engine.EndOfFramePhase;
                 if (current is WaitForSeconds wait)
                 {
                     resumeTime = Engine.time + wait.seconds;
@@ -84,21 +76,17 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Whether what it waits for is over, in this phase of the frame.</summary>
-        internal bool Ready(int phase)
+        /// <summary>Whether what it waits for is over.</summary>
+        internal bool Ready()
         {
             switch (waitingFor)
             {
                 case Coroutine other:
-                    return phase == Engine.UpdatePhase && other.done;
-                case WaitForFixedUpdate _:
-                    return phase == Engine.FixedPhase && Engine.fixedSteps > yieldFixedStep;
-                case WaitForEndOfFrame _:
-                    return phase == Engine.EndOfFramePhase && (Time.frameCount > yieldFrame || !yieldedAtEndOfFrame);
+                    return other.done;
                 case WaitForSeconds _:
-                    return phase == Engine.UpdatePhase && Time.frameCount > yieldFrame && Engine.time >= resumeTime - 1e-6;
+                    return Time.frameCount > yieldFrame && Engine.time >= resumeTime - 1e-6;
                 default:
-                    return phase == Engine.UpdatePhase && Time.frameCount > yieldFrame;
+                    return Time.frameCount > yieldFrame;
             }
         }
 

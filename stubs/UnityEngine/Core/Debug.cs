@@ -10,11 +10,6 @@ namespace UnityEngine
             Console.WriteLine(message?.ToString() ?? "Null");
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
         {
             Log("Warning: " + message);

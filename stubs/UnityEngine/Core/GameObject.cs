@@ -9,14 +9,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name) : this(name, new Transform())
-        {
-        }
-
         /// <summary>A GameObject with these components; with typeof(RectTransform) its transform is a RectTransform.</summary>
         public GameObject(string name, params Type[] components)
             : this(name, Array.Exists(components, t => typeof(RectTransform).IsAssignableFrom(t)) ? new RectTransform() : new Transform())
@@ -39,8 +31,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
 
         public GameObject gameObject => this;
-
-        public int layer { get; set; }
 
         public string tag { get; set; } = "Untagged";
 
@@ -280,48 +270,12 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method, private ones too, on every MonoBehaviour of the object.</summary>
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             if (!Messages.Send(this, methodName, value))
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
-        }
-
-        /// <summary>The first active object of that name; "a/b" looks for child b of an object a.</summary>
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-            foreach (GameObject go in Engine.objects)
-            {
-                if (go.GetName() != parts[0] || !go.activeInHierarchy || (name.StartsWith("/") && go.transform.parent != null))
-                {
-                    continue;
-                }
-                Transform t = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
-                if (t != null && t.gameObject.activeInHierarchy)
-                {
-                    return t.gameObject;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.objects.Find(go => go.tag == tag && go.activeInHierarchy);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
         }
 
         internal override void DestroyNow()
@@ -331,7 +285,7 @@ namespace UnityEngine
                 Deactivate(true);
             }
             Release();
-            transform.SetParentRaw(null, -1);
+            transform.SetParentRaw(null);
         }
 
         /// <summary>OnDestroy for each awoken component, then the whole subtree is gone from the engine.</summary>

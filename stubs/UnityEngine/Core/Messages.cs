@@ -16,8 +16,6 @@ namespace UnityEngine
         public MethodInfo OnEnable;
         public MethodInfo Start;
         public MethodInfo Update;
-        public MethodInfo LateUpdate;
-        public MethodInfo FixedUpdate;
         public MethodInfo OnDisable;
         public MethodInfo OnDestroy;
 
@@ -33,8 +31,6 @@ namespace UnityEngine
                     OnEnable = Find(type, "OnEnable", null),
                     Start = Find(type, "Start", null),
                     Update = Find(type, "Update", null),
-                    LateUpdate = Find(type, "LateUpdate", null),
-                    FixedUpdate = Find(type, "FixedUpdate", null),
                     OnDisable = Find(type, "OnDisable", null),
                     OnDestroy = Find(type, "OnDestroy", null),
                 };

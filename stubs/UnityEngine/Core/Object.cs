@@ -28,8 +28,6 @@ namespace UnityEngine
             objectName = value;
         }
 
-        public int GetInstanceID() => instanceId;
-
         internal Object ShallowClone()
         {
             Object copy = (Object)MemberwiseClone();
@@ -51,8 +49,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && o.IsAlive;
-
         public override bool Equals(object other)
         {
             if (other == null)
@@ -71,19 +67,6 @@ namespace UnityEngine
             DestroyImmediate(obj);
         }
 
-        /// <summary>Destroys after t seconds of engine time (at the end of that frame).</summary>
-        public static void Destroy(Object obj, float t)
-        {
-            if (t <= 0f)
-            {
-                DestroyImmediate(obj);
-            }
-            else if (!ReferenceEquals(obj, null))
-            {
-                Engine.ScheduleDestroy(obj, t);
-            }
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             if (!ReferenceEquals(obj, null) && !obj.destroyed)
@@ -97,64 +80,9 @@ namespace UnityEngine
             destroyed = true;
         }
 
-        /// <summary>With no scene loading, it only checks, as Unity does, that the object is a root.</summary>
-        public static void DontDestroyOnLoad(Object target)
-        {
-            Transform t = target is GameObject go ? go.transform : (target as Component)?.transform;
-            if (t != null && t.parent != null)
-            {
-                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
-            }
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, false, position, rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            return (T)Cloner.Clone(original, parent, false, position, rotation);
+            return (T)Cloner.Clone(original, position, rotation, parent);
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -169,21 +97,6 @@ namespace UnityEngine
                 return o;
             }
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (Object o in FindAll(typeof(T)))
-            {
-                found.Add((T)o);
-            }
-            return found.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(FindAll(type)).ToArray();
         }
 
         /// <summary>Live objects (on active GameObjects) of the given type, in creation order.</summary>

@@ -3,22 +3,14 @@ namespace UnityEngine
 {
     public struct Ray
     {
-        private Vector3 rayDirection;
-
         public Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
-            rayDirection = direction.normalized;
+            this.direction = direction.normalized;
         }
 
-        public Vector3 origin { get; set; }
+        public Vector3 origin { get; }
 
-        public Vector3 direction
-        {
-            get => rayDirection;
-            set => rayDirection = value.normalized;
-        }
-
-        public Vector3 GetPoint(float distance) => origin + rayDirection * distance;
+        public Vector3 direction { get; }
     }
 }

@@ -3,12 +3,6 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        public enum Axis
-        {
-            Horizontal,
-            Vertical
-        }
-
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
@@ -29,16 +23,6 @@ namespace UnityEngine
             {
                 Vector2 reference = AnchorReference();
                 localPosition = new Vector3(value.x + reference.x, value.y + reference.y, localPosition.z);
-            }
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get => new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z);
-            set
-            {
-                anchoredPosition = new Vector2(value.x, value.y);
-                localPosition = new Vector3(localPosition.x, localPosition.y, value.z);
             }
         }
 
@@ -73,19 +57,6 @@ namespace UnityEngine
             {
                 Vector2 size = Size();
                 return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
-            }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 parentSize = ParentSize();
-            if (axis == Axis.Horizontal)
-            {
-                sizeDelta = new Vector2(size - parentSize.x * (anchorMax.x - anchorMin.x), sizeDelta.y);
-            }
-            else
-            {
-                sizeDelta = new Vector2(sizeDelta.x, size - parentSize.y * (anchorMax.y - anchorMin.y));
             }
         }
 

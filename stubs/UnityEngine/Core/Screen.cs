@@ -6,7 +6,5 @@ namespace UnityEngine
         public static int width => 1080;
 
         public static int height => 1920;
-
-        public static float dpi => 480f;
     }
 }

@@ -8,17 +8,11 @@ namespace UnityEngine
 
         public static float deltaTime { get; internal set; }
 
-        public static float unscaledTime => (float)Engine.unscaledTime;
-
-        public static float unscaledDeltaTime { get; internal set; }
-
-        public static float timeScale { get; set; } = 1f;
+        /// <summary>With no time scale here, the same as time.</summary>
+        public static float unscaledTime => (float)Engine.time;
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static int frameCount { get; internal set; }
-
-        /// <summary>The engine's unscaled clock: frames are simulated, so real time is the time they cover.</summary>
-        public static float realtimeSinceStartup => (float)Engine.unscaledTime;
     }
 }

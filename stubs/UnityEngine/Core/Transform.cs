@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Transform, an object's place (local and world) and its children.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -44,39 +43,11 @@ namespace UnityEngine
         /// <summary>The scales multiplied up the parents (exact without skew).</summary>
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
-        public Vector3 forward => rotation * Vector3.forward;
-
-        public Vector3 right => rotation * Vector3.right;
-
-        public Vector3 up => rotation * Vector3.up;
-
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentTransform != null)
-                {
-                    t = t.parentTransform;
-                }
-                return t;
-            }
-        }
+        public Transform parent => parentTransform;
 
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
 
         /// <summary>Keeps the world place when worldPositionStays, else the local one; activation follows the new parent.</summary>
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -89,7 +60,7 @@ namespace UnityEngine
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
-            SetParentRaw(parent, -1);
+            SetParentRaw(parent);
             if (worldPositionStays)
             {
                 position = worldPosition;
@@ -99,14 +70,11 @@ namespace UnityEngine
             gameObject.ActiveChanged(wasActive);
         }
 
-        internal void SetParentRaw(Transform parent, int index)
+        internal void SetParentRaw(Transform parent)
         {
             parentTransform?.children.Remove(this);
             parentTransform = parent;
-            if (parent != null)
-            {
-                parent.children.Insert(index < 0 ? parent.children.Count : index, this);
-            }
+            parent?.children.Add(this);
         }
 
         /// <summary>Hands its place, parent and children to the transform that replaces it.</summary>
@@ -126,14 +94,6 @@ namespace UnityEngine
             foreach (Transform child in other.children)
             {
                 child.parentTransform = other;
-            }
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToArray())
-            {
-                child.SetParent(null);
             }
         }
 
@@ -164,20 +124,6 @@ namespace UnityEngine
             return false;
         }
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTransform != null)
-            {
-                SetParentRaw(parentTransform, Math.Clamp(index, 0, parentTransform.children.Count - 1));
-            }
-        }
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
         public Vector3 TransformPoint(Vector3 point)
         {
             Vector3 p = localRotation * Vector3.Scale(localScale, point) + localPosition;
@@ -190,76 +136,16 @@ namespace UnityEngine
             return Divide(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
         }
 
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        /// <summary>Moves along its own axes.</summary>
+        public void Translate(Vector3 translation)
         {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+            position += rotation * translation;
         }
 
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
+        /// <summary>Turns about the axis in its own frame.</summary>
+        public void Rotate(Vector3 axis, float angle)
         {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            Turn(Quaternion.Euler(eulers), relativeTo);
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-        {
-            Turn(Quaternion.Euler(xAngle, yAngle, zAngle), relativeTo);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            Turn(Quaternion.AngleAxis(angle, axis), relativeTo);
-        }
-
-        private void Turn(Quaternion turn, Space relativeTo)
-        {
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            position = point + turn * (position - point);
-            rotation = turn * rotation;
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction != Vector3.zero)
-            {
-                rotation = Quaternion.LookRotation(direction, worldUp);
-            }
+            localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
         }
 
         /// <summary>Over a copy of the children, so destroying or moving them while looping is safe.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: WaitForSeconds, a coroutine wait in engine (scaled) time.
 namespace UnityEngine
 {
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 

@@ -27,44 +27,30 @@ namespace UnityEngine
             Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping
         };
 
-        private static readonly JsonSerializerOptions prettyOptions = new JsonSerializerOptions(options)
-        {
-            WriteIndented = true,
-            IndentSize = 4
-        };
-
         private static readonly Dictionary<Type, FieldInfo[]> fieldsByType = new Dictionary<Type, FieldInfo[]>();
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-
         /// <summary>The object's serialized fields as JSON; "" for null.</summary>
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null)
             {
                 return "";
             }
-            return WriteObject(obj, 0).ToJsonString(prettyPrint ? prettyOptions : options);
+            return WriteObject(obj, 0).ToJsonString(options);
         }
 
+        /// <summary>A new object of the type filled from json; the default (null) for an empty text.</summary>
         public static T FromJson<T>(string json)
-        {
-            object result = FromJson(json, typeof(T));
-            return result == null ? default : (T)result;
-        }
-
-        /// <summary>A new object of the type filled from json; null for an empty text.</summary>
-        public static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json))
             {
-                return null;
+                return default;
             }
-            if (typeof(Object).IsAssignableFrom(type))
+            if (typeof(Object).IsAssignableFrom(typeof(T)))
             {
-                throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
+                throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + typeof(T).Name + ".'");
             }
-            return ReadObject(CreateNew(type), Parse(json));
+            return (T)ReadObject(CreateNew(typeof(T)), Parse(json));
         }
 
         /// <summary>Fills the fields that json holds into the existing object.</summary>

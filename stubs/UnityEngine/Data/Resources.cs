@@ -14,7 +14,7 @@ namespace UnityEngine
     /// </summary>
     public static class Resources
     {
-        private static readonly Type[] artTypes = { typeof(Sprite), typeof(Texture), typeof(Texture2D), typeof(Material), typeof(Font), typeof(AudioClip) };
+        private static readonly Type[] artTypes = { typeof(Sprite), typeof(Texture), typeof(Material), typeof(Font), typeof(AudioClip) };
 
         private static readonly Dictionary<string, List<Object>> loaded = new Dictionary<string, List<Object>>();
         private static readonly Dictionary<Object, string> paths = new Dictionary<Object, string>(ReferenceEqualityComparer.Instance);

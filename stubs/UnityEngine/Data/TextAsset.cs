@@ -1,16 +1,9 @@
 // Stand-in for the Unity engine: TextAsset, a text file asset.
-using System.Text;
-
 namespace UnityEngine
 {
     public class TextAsset : Object
     {
         private readonly string content;
-
-        public TextAsset()
-            : this("")
-        {
-        }
 
         public TextAsset(string text)
         {
@@ -18,8 +11,6 @@ namespace UnityEngine
         }
 
         public string text => content;
-
-        public byte[] bytes => Encoding.UTF8.GetBytes(content);
 
         public override string ToString() => content;
     }

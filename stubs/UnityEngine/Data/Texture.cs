@@ -1,17 +1,10 @@
-// Stand-in for the Unity engine: Texture, the base of image assets (never drawn).
+// Stand-in for the Unity engine: Texture, an image asset (never drawn, only named).
 namespace UnityEngine
 {
     public class Texture : Object
     {
-        protected int pixelWidth;
-        protected int pixelHeight;
-
-        protected Texture()
+        internal Texture()
         {
         }
-
-        public virtual int width => pixelWidth;
-
-        public virtual int height => pixelHeight;
     }
 }

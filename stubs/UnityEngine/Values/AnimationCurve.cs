@@ -10,31 +10,18 @@ namespace UnityEngine
 
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
+            m_Curve = (Keyframe[])keys.Clone();
+            Array.Sort(m_Curve, (a, b) => a.time.CompareTo(b.time));
         }
 
-        public AnimationCurve()
-            : this(new Keyframe[0])
-        {
-        }
-
-        /// <summary>A copy of the keys, sorted by time; setting replaces them.</summary>
-        public Keyframe[] keys
-        {
-            get => (Keyframe[])m_Curve.Clone();
-            set
-            {
-                m_Curve = (Keyframe[])value.Clone();
-                Array.Sort(m_Curve, (a, b) => a.time.CompareTo(b.time));
-            }
-        }
+        /// <summary>A copy of the keys, sorted by time.</summary>
+        public Keyframe[] keys => (Keyframe[])m_Curve.Clone();
 
         public int length => m_Curve.Length;
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
-            float slope = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
+            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
 
         public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)

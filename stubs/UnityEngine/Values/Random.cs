@@ -5,14 +5,13 @@ namespace UnityEngine
 {
     public static class Random
     {
-        /// <summary>The generator's four words; saving and restoring it repeats the sequence.</summary>
-        [Serializable]
-        public struct State
+        /// <summary>The generator's four words.</summary>
+        private struct State
         {
-            [SerializeField] private uint s0;
-            [SerializeField] private uint s1;
-            [SerializeField] private uint s2;
-            [SerializeField] private uint s3;
+            private uint s0;
+            private uint s1;
+            private uint s2;
+            private uint s3;
 
             internal State(uint s0, uint s1, uint s2, uint s3)
             {
@@ -34,12 +33,6 @@ namespace UnityEngine
         }
 
         private static State current = Seeded(Environment.TickCount);
-
-        public static State state
-        {
-            get => current;
-            set => current = value;
-        }
 
         public static void InitState(int seed)
         {
@@ -76,29 +69,6 @@ namespace UnityEngine
                 return (int)(minInclusive - current.Next() % (uint)(minInclusive - maxExclusive));
             }
             return minInclusive;
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f);
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = Mathf.Sqrt(value);
-                return new Vector2(r * Mathf.Cos(angle), r * Mathf.Sin(angle));
-            }
         }
     }
 }

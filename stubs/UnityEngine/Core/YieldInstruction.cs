@@ -1,7 +1,0 @@
-// Stand-in for the Unity engine: YieldInstruction, the base of what a coroutine may wait for.
-namespace UnityEngine
-{
-    public class YieldInstruction
-    {
-    }
-}
