@@ -103,6 +103,7 @@ public static partial class Scene
         GameplayKnifeRewardedControl offer = Make("KnifeRewarded", PopUps, typeof(GameplayKnifeRewardedControl)).GetComponent<GameplayKnifeRewardedControl>();
         GameObject window = Make("Window", offer.gameObject);
         window.SetActive(false);
+        Set(GuiManager, "gameplayKnifeRewarded", window);
         Set(offer, "weaponImage", Make("Weapon", window, typeof(Image)).GetComponent<Image>());
         Set(offer, "countText", Make("Count", window, typeof(Text)).GetComponent<Text>());
         GameObject offerWeapons = Make("Weapons", window);

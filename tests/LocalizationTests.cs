@@ -19,6 +19,7 @@ public class LocalizationTests
         TMP_Text welcome = Scene.Find("Canvas/Home/WelcomeLabel").GetComponent<TMP_Text>();
         Assert.Equal("Tap to play", play.text);
         Assert.Equal("Best score", best.text);
+        // Its table cell is quoted around a comma, and reads whole.
         Assert.Equal("Hello, knife thrower!", welcome.text);
 
         Singleton<LocalizationManager>.Instance.SetLanguage("Russian");
@@ -34,12 +35,5 @@ public class LocalizationTests
     {
         TestScene.Start();
         Assert.Equal("no_such_key", Singleton<LocalizationManager>.Instance.GetTextByKey("no_such_key"));
-    }
-
-    [Fact]
-    public void QuotedCellWithCommaReadsWhole()
-    {
-        TestScene.Start();
-        Assert.Equal("Hello, knife thrower!", Singleton<LocalizationManager>.Instance.GetTextByKey("ui_welcome"));
     }
 }
