@@ -42,6 +42,7 @@ public static class Program
                 Console.WriteLine("error: " + (inner is ArgumentException ? "" : inner.GetType().Name + ": ") + inner.Message);
             }
         }
+        Engine.Quit();
     }
 
     private static void Run(List<string> a)
@@ -50,7 +51,7 @@ public static class Program
         switch (a[0])
         {
             case "press":
-                Press(Get(a[1]), a[2], arg);
+                Press(Get(a[1]), a[2], a.GetRange(3, a.Count - 3));
                 break;
             case "drag":
                 Drag(Get(a[1]), new Vector2(Float(a[2]), Float(a[3])));
@@ -133,16 +134,16 @@ public static class Program
     }
 
     /// <summary>
-    /// Calls public METHOD on the first component of go that has one whose parameters ARG fills.
+    /// Calls public METHOD on the first component of go that has one whose parameters the ARGs fill.
     /// </summary>
-    private static void Press(GameObject go, string method, string arg)
+    private static void Press(GameObject go, string method, List<string> args)
     {
         foreach (Component c in go.GetComponents<Component>())
         {
             foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
             {
                 object[] values;
-                if (m.Name == method && Fill(m.GetParameters(), arg, out values))
+                if (m.Name == method && Fill(m.GetParameters(), args, out values))
                 {
                     object result = m.Invoke(c, values);
                     if (result != null)
@@ -151,13 +152,17 @@ public static class Program
                 }
             }
         }
-        Console.WriteLine("error: no component of " + go.name + " has a public " + method + (arg == null ? "()" : "(" + arg + ")"));
+        Console.WriteLine("error: no component of " + go.name + " has a public " + method + "(" + string.Join(", ", args) + ")");
     }
 
-    private static bool Fill(ParameterInfo[] parameters, string arg, out object[] values)
+    /// <summary>
+    /// One ARG a parameter, in order (a path for a GameObject or Transform); event data gets a tap,
+    /// and optional parameters left over their defaults. False when the ARGs do not fit.
+    /// </summary>
+    private static bool Fill(ParameterInfo[] parameters, List<string> args, out object[] values)
     {
         values = new object[parameters.Length];
-        bool argUsed = arg == null;
+        int used = 0;
         for (int i = 0; i < parameters.Length; i++)
         {
             Type t = parameters[i].ParameterType;
@@ -165,12 +170,14 @@ public static class Program
             {
                 values[i] = Pointer(touch);
             }
-            else if (!argUsed)
+            else if (used < args.Count)
             {
+                string arg = args[used++];
                 values[i] = t == typeof(string) ? arg
+                    : t == typeof(GameObject) ? Get(arg)
+                    : t == typeof(Transform) ? Get(arg).transform
                     : t.IsEnum ? Enum.Parse(t, arg)
                     : Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
-                argUsed = true;
             }
             else if (parameters[i].IsOptional)
             {
@@ -181,7 +188,7 @@ public static class Program
                 return false;
             }
         }
-        return argUsed;
+        return used == args.Count;
     }
 
     private static PointerEventData Pointer(Vector2 at)

@@ -90,6 +90,18 @@ namespace UnityEngine
             PlayerPrefs.ResetCache();
         }
 
+        /// <summary>The app closing: OnApplicationQuit to every running behaviour, as the engine sends it.</summary>
+        public static void Quit()
+        {
+            foreach (Component c in components.ToArray())
+            {
+                if (c is MonoBehaviour && IsRunning(c))
+                {
+                    Messages.Call(c, Messages.Find(c.GetType(), "OnApplicationQuit", null));
+                }
+            }
+        }
+
         /// <summary>One finger down at position (screen pixels): Input.touchCount 1, GetTouch(0).position.</summary>
         public static void SetTouch(Vector2 position)
         {
