@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public static partial class Scene
 {
     /// <summary>
-    /// The boom mode: BoomGeneration on Managers; Boom (inactive until the mode) with its level
+    /// The boom mode: BoomGeneration on Managers; Boom (the mode's level, shown in that mode) with its level
     /// (three shelves, a TNT, a crate of boom objects), the machine gun and the rockets; the
     /// buy-rockets window among the pop-ups; the rockets button and the attempt counter on the game
     /// play screen.
@@ -14,7 +14,7 @@ public static partial class Scene
     {
         BoomGeneration boomGeneration = Manager<BoomGeneration>();
         GameObject boom = Make("Boom", null);
-        boom.SetActive(false);
+        Set(GameManager, "boomLevel", boom);
 
         GameObject level = Make("Level", boom);
         for (int i = 0; i < 3; i++)

@@ -7,7 +7,7 @@ public static partial class Scene
     /// The knife's world: ParticlesManager and Generator on Managers; Weapons/Knife, the knife the
     /// game throws, and the weapon skins beside it (inactive until switched on); the level's
     /// platforms with their extras, a target, the game-over trigger, the turn zone and the props
-    /// SaveObjectsPosition puts back; the trees and fight mode parts (inactive until their mode).
+    /// SaveObjectsPosition puts back; the trees and fight mode levels.
     /// </summary>
     static partial void BuildKnife()
     {
@@ -36,7 +36,20 @@ public static partial class Scene
         GameObject turn = Make("TurnTrigger", knife.gameObject, typeof(SphereCollider));
         turn.tag = "TurnTrigger";
         turn.GetComponent<Collider>().isTrigger = true;
-        KnifeSkins(weapons);
+        // The weapon objects by catalogue index: each skin stands for one weapon, the others are
+        // thrown as the knife.
+        GameObject[] skins = KnifeSkins(weapons);
+        int[] skinWeapons = { 7, 9, 8, 10, 12, 13, 14, 11, 28 };
+        KnifeControl[] byIndex = new KnifeControl[Resources.Load<ShopItems>("Shop/ShopItems").Length];
+        for (int i = 0; i < byIndex.Length; i++)
+        {
+            byIndex[i] = knife;
+        }
+        for (int i = 0; i < skins.Length; i++)
+        {
+            byIndex[skinWeapons[i]] = skins[i].GetComponent<KnifeControl>();
+        }
+        Set(GameManager, "weapons", byIndex);
 
         KnifePlatform("Platform0", level, new Vector3(0f, -1f, 0f));
         GameObject platform1 = KnifePlatform("Platform1", level, new Vector3(30f, -1f, 0f));
@@ -145,7 +158,7 @@ public static partial class Scene
     /// <summary>
     /// The weapon skins, each a weapon of its own with the parts its script drives.
     /// </summary>
-    static void KnifeSkins(GameObject weapons)
+    static GameObject[] KnifeSkins(GameObject weapons)
     {
         GameObject glass = KnifeWeapon("GlassSword", weapons, typeof(GlassSwordControl)).gameObject;
         GameObject chunks = Make("Chunks", glass);
@@ -191,10 +204,12 @@ public static partial class Scene
         GameObject song = KnifeWeapon("NationalSong", weapons, typeof(NationalKnivesSong)).gameObject;
         Set(song.GetComponent<NationalKnivesSong>(), "key", "nationalSong");
 
-        foreach (GameObject skin in new[] { glass, saw, pizza, rocketAxe, laser, toucan, shadow, iceAxe, song })
+        GameObject[] skins = { glass, saw, pizza, rocketAxe, laser, toucan, shadow, iceAxe, song };
+        foreach (GameObject skin in skins)
         {
             skin.SetActive(false);
         }
+        return skins;
     }
 
     /// <summary>
@@ -213,13 +228,13 @@ public static partial class Scene
     }
 
     /// <summary>
-    /// The trees mode: the sky that grows above the knife, the sun light that follows the
+    /// The trees mode (its level, shown in that mode): the sky that grows above the knife, the sun light that follows the
     /// camera's height, and the trunks that shake at a landing.
     /// </summary>
     static void KnifeTrees()
     {
         GameObject trees = Make("Trees", null);
-        trees.SetActive(false);
+        Set(GameManager, "treesLevel", trees);
 
         GameObject sky = Make("Sky", trees, typeof(TreesSkyPartGenerator));
         GameObject part = Make("Part", sky);
@@ -256,12 +271,12 @@ public static partial class Scene
     }
 
     /// <summary>
-    /// The fight mode: the sparking cable, the position counter's bars and the player trackers.
+    /// The fight mode (its level, shown in that mode): the sparking cable, the position counter's bars and the player trackers.
     /// </summary>
     static void KnifeFight()
     {
         GameObject fight = Make("Fight", null);
-        fight.SetActive(false);
+        Set(GameManager, "fightLevel", fight);
 
         GameObject cable = Make("Cable", fight, typeof(FightCabelWireControl));
         Set(cable.GetComponent<FightCabelWireControl>(), "ps", KnifeParticles("Sparks", cable));

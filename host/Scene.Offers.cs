@@ -42,7 +42,9 @@ public static partial class Scene
         }
 
         SpecialOfferManager offer = Manager<SpecialOfferManager>();
+        // Hidden until SetPromo finds the offer valid.
         GameObject group = Make("SpecialOffer", Home);
+        group.SetActive(false);
         Set(offer, "specialOfferData", Resources.Load<SpecialOfferData>("SpecialOffer/SpecialOfferData"));
         Set(offer, "specialOfferGroupGo", group);
         Set(offer, "offerImage", Make("Offer", group, typeof(Image)).GetComponent<Image>());

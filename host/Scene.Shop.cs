@@ -28,6 +28,7 @@ public static partial class Scene
             Make("Price", cell, typeof(Text));
         }
         Set(shop, "cellsGroup", strip.transform);
+        Set(shop, "currentWeapon", 6);
 
         // One toggle a page, each scrolling to its page's first weapon number.
         int[] pageFirstWeapons = { 1, 13, 25, 37, 49, 61, 67, 79, 91, 103, 115 };
@@ -104,6 +105,7 @@ public static partial class Scene
         GameObject window = Make("Window", offer.gameObject);
         window.SetActive(false);
         Set(GuiManager, "gameplayKnifeRewarded", window);
+        Set(GuiManager, "gameplayKnifeRewardedControl", offer);
         Set(offer, "weaponImage", Make("Weapon", window, typeof(Image)).GetComponent<Image>());
         Set(offer, "countText", Make("Count", window, typeof(Text)).GetComponent<Text>());
         GameObject offerWeapons = Make("Weapons", window);

@@ -15,7 +15,9 @@ public static partial class Scene
         Make("SoundChest", null, typeof(ChestSound));
         Set(Make("Saw", null, typeof(Animator), typeof(AnimationLoopSound), typeof(AnimationSoundReciever)).GetComponent<AnimationLoopSound>(), "key", "sawLoop");
 
-        GameObject platform = Make("SoundPlatform", null, typeof(AudioSource), typeof(PlatformThrustSound), typeof(PlatfromIdleSound));
+        // The idle sound's switch comes before its source, so sound off disables the source
+        // before it plays on being enabled.
+        GameObject platform = Make("SoundPlatform", null, typeof(PlatfromIdleSound), typeof(AudioSource), typeof(PlatformThrustSound), typeof(PlatformControl));
         Make("Body", platform, typeof(BoxCollider));
         Set(platform.GetComponent<PlatformThrustSound>(), "soundKey", "platformThrust");
         AudioSource idle = platform.GetComponent<AudioSource>();

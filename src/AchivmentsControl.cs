@@ -67,6 +67,21 @@ public class AchivmentsControl : Singleton<AchivmentsControl>
     }
 
     /// <summary>
+    /// Unlocks each closed entry whose progress, set from the statistics, has reached its target.
+    /// </summary>
+    public void CheckProgress()
+    {
+        AchivmentsItems items = achivmentsManager.AchivmentsItems;
+        for (int i = 0; i < items.Length; i++)
+        {
+            if (items[i].state == AchivmentState.Closed && items[i].target > 0 && items[i].curProgress >= items[i].target)
+            {
+                achivmentsManager.NewAchivment(i);
+            }
+        }
+    }
+
+    /// <summary>
     /// Unlocks every entry (cheat).
     /// </summary>
     public void SetTestAhivments(bool showNotification)

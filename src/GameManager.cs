@@ -31,6 +31,18 @@ public class GameManager : MonoBehaviour
 
     [SerializeField]
     private KnifeControl knife;
+    /// <summary>
+    /// The scene's weapon objects by catalogue index; weapons without an object of their own share
+    /// the knife's.
+    /// </summary>
+    [SerializeField]
+    private KnifeControl[] weapons;
+    [SerializeField]
+    private GameObject treesLevel;
+    [SerializeField]
+    private GameObject fightLevel;
+    [SerializeField]
+    private GameObject boomLevel;
     [SerializeField]
     private Animator cameraAnimator;
     [SerializeField]
@@ -76,6 +88,7 @@ public class GameManager : MonoBehaviour
     private void Start()
     {
         playerData.gameVisit++;
+        ShowModeLevel();
         LoadManagers();
         ServiceProvider.GuiManager.ButtonHome();
         SavePlayerData();
@@ -89,8 +102,26 @@ public class GameManager : MonoBehaviour
         AchivmentsManager achivmentsManager = ServiceProvider.AchivmentsManager;
         achivmentsManager.LoadAchivmentsData();
         achivmentsManager.InitAchivments(true);
+        AchivmentsControl.Instance.CheckProgress();
         Singleton<DailyQuestsControl>.Instance.SetQuests();
         ServiceProvider.DailyPrizeControl.CheckTime();
+        ServiceProvider.ShopManager.LoadAdsPrices();
+    }
+
+    /// <summary>
+    /// The app going to the background or closing keeps what was played.
+    /// </summary>
+    private void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            SavePlayerData();
+        }
+    }
+
+    private void OnApplicationQuit()
+    {
+        SavePlayerData();
     }
 
     private static T Load<T>() where T : new()
@@ -184,7 +215,8 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Deletes the save and puts a fresh player's data into the existing objects, so references
-    /// held by other scripts stay valid; the managers then reload from it, and it is saved.
+    /// held by other scripts stay valid; the managers then reload from it, it is saved, and the
+    /// labels show the fresh player's language.
     /// </summary>
     public void ResetPlayerData()
     {
@@ -200,6 +232,7 @@ public class GameManager : MonoBehaviour
         Overwrite(dailyQuestsSaveData, new DailyQuestsSaveData());
         LoadManagers();
         SavePlayerData();
+        LocalizationManager.Instance.SetLanguage(playerData.language);
     }
 
     /// <summary>
@@ -270,7 +303,7 @@ public class GameManager : MonoBehaviour
         return playerData.noAds;
     }
 
-    public void NoAdsPurchased()
+    internal void NoAdsPurchased()
     {
         playerData.noAds = true;
         SavePlayerData();
@@ -292,7 +325,18 @@ public class GameManager : MonoBehaviour
     public void SetNewMode(GameMode newMode)
     {
         mode = newMode;
+        ShowModeLevel();
         EventManager.SwitchMode(mode);
+    }
+
+    /// <summary>
+    /// Shows the level of the current mode and hides the other modes' levels.
+    /// </summary>
+    private void ShowModeLevel()
+    {
+        treesLevel.SetActive(mode == GameMode.Trees);
+        fightLevel.SetActive(mode == GameMode.Fight);
+        boomLevel.SetActive(mode == GameMode.Boom);
     }
 
     public void ActivateFightMode()
@@ -371,9 +415,17 @@ public class GameManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The chosen weapon's object becomes the thrown knife, the only weapon shown.
+    /// </summary>
     private void OnChangeWeapon(int index, CoinsRatio ratio, Weight newWeight)
     {
         weight = newWeight;
+        knife = weapons[index];
+        foreach (KnifeControl weapon in weapons)
+        {
+            weapon.gameObject.SetActive(weapon == knife);
+        }
     }
 
     public float GetKnifeWeightDamage()

@@ -97,8 +97,9 @@ public class GameplayKnifeRewardedControl : MonoBehaviour
     {
         alreadyOnceRewarded = true;
         gameManager.gameOverInterstitialModule.TargetComplete();
-        // Price is also reflected in the shop item's own label.
+        // Price is also reflected in the shop item's own label, and kept in the save.
         currentItem.price--;
+        gameManager.playerData.weaponsAdsPrice[currentItem.number - 1] = currentItem.price;
         currentItem.priceText.text = currentItem.price.ToString();
         // At zero the weapon is granted and the weapons screen opened; the analytics event below
         // is skipped on this path.

@@ -1,4 +1,5 @@
 using System.Collections;
+using Scripts.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -31,6 +32,8 @@ public class GuiManager : MonoBehaviour
     private GameObject noConnectionPopUp;
     [SerializeField]
     private GameObject gameplayKnifeRewarded;
+    [SerializeField]
+    private GameplayKnifeRewardedControl gameplayKnifeRewardedControl;
     [SerializeField]
     private GameObject guiRoot;
 
@@ -78,6 +81,33 @@ public class GuiManager : MonoBehaviour
         screens = new[] { home, gamePlay, gameOver, weapons, achivments, dailyPrize };
     }
 
+    private void OnEnable()
+    {
+        EventManager.onGameOver += OnGameOver;
+    }
+
+    private void OnDisable()
+    {
+        EventManager.onGameOver -= OnGameOver;
+    }
+
+    /// <summary>
+    /// The run has ended: the game over screen, with the in-game video weapon offer when one is
+    /// available; otherwise the game over counts towards the interstitial at once.
+    /// </summary>
+    private void OnGameOver(ref Collider col)
+    {
+        SetScreen(gameOver, GuiState.GameOver);
+        if (gameplayKnifeRewardedControl.IsGameplayRewardedAvailable())
+        {
+            gameplayKnifeRewardedControl.SetGameplayKnifeRewarded();
+        }
+        else
+        {
+            gameManager.gameOverInterstitialModule.ShowInterstitial();
+        }
+    }
+
     private void Update()
     {
         if (fpsText.gameObject.activeSelf && Time.deltaTime > 0f)
@@ -92,7 +122,8 @@ public class GuiManager : MonoBehaviour
 
     /// <summary>
     /// Shows this screen only. The others are hidden first, so a screen whose OnEnable switches
-    /// to another one (the daily prize timer on home) is not hidden again afterwards.
+    /// to another one (the daily prize timer on home) is not hidden again afterwards. Leaving the
+    /// weapons screen hides the 3D preview.
     /// </summary>
     private void SetScreen(GameObject screen, GuiState state)
     {
@@ -102,6 +133,10 @@ public class GuiManager : MonoBehaviour
             {
                 go.SetActive(false);
             }
+        }
+        if (guiState == GuiState.Weapons && state != GuiState.Weapons)
+        {
+            Singleton<WeaponPreview3D>.Instance.Disable();
         }
         guiState = state;
         screen.SetActive(true);
@@ -123,6 +158,7 @@ public class GuiManager : MonoBehaviour
     {
         SetScreen(gamePlay, GuiState.GamePlay);
         gachaControl.StopCounter();
+        EventManager.Restart();
         EventManager.GamePlay();
     }
 
@@ -130,12 +166,14 @@ public class GuiManager : MonoBehaviour
     {
         SetScreen(weapons, GuiState.Weapons);
         shopManager.NeedInitShop(true);
+        shopManager.EnablePreview();
     }
 
     public void ButtonAchivments()
     {
         SetScreen(achivments, GuiState.Achivments);
         achivmentsManager.InitAchivments(true);
+        AchivmentsControl.Instance.CheckProgress();
     }
 
     public void ShowDailyPrize()
@@ -225,6 +263,25 @@ public class GuiManager : MonoBehaviour
     public void SoundTap()
     {
         SoundManager.Play("guiTap");
+    }
+
+    /// <summary>
+    /// Switches the sound cues on or off; saved.
+    /// </summary>
+    public void ButtonSound()
+    {
+        gameManager.playerDataU1.sound = !gameManager.playerDataU1.sound;
+        gameManager.SavePlayerData();
+    }
+
+    /// <summary>
+    /// Switches the music on or off; saved, and the main theme follows at once.
+    /// </summary>
+    public void ButtonMusic()
+    {
+        gameManager.playerDataU1.music = !gameManager.playerDataU1.music;
+        gameManager.SavePlayerData();
+        ServiceProvider.SoundController.PlayMainTheme(gameManager.playerDataU1.music);
     }
 
     public void ShowFps()

@@ -15,6 +15,12 @@ public class ShopManager : MonoBehaviour
     [SerializeField]
     private Transform cellsGroup;
 
+    /// <summary>
+    /// The catalogue index of the weapon in use.
+    /// </summary>
+    [SerializeField]
+    private int currentWeapon;
+
     private ShopItems shopItems;
     private GameManager gameManager;
     private bool needInitShop;
@@ -78,6 +84,54 @@ public class ShopManager : MonoBehaviour
         needInitShop = false;
     }
 
+    /// <summary>
+    /// The video weapons' prices as the save has them, lowered by the videos watched.
+    /// </summary>
+    public void LoadAdsPrices()
+    {
+        for (int i = 0; i < Items.Length; i++)
+        {
+            if (Items[i].costType == CostType.Video)
+            {
+                Items[i].price = (int)gameManager.playerData.weaponsAdsPrice[i];
+            }
+        }
+    }
+
+    /// <summary>
+    /// A tap on a weapon's cell: the preview shows it, open or locked. A closed coin weapon that
+    /// the coins pay for is bought; an open weapon becomes the weapon in use.
+    /// </summary>
+    public void ButtonWeapon(int index)
+    {
+        ShopItem item = Items[index];
+        if (!Exists(index) && item.costType == CostType.Coins && gameManager.playerData.coins >= item.price)
+        {
+            GetWeapon(item, true, true);
+        }
+        ItemState state = gameManager.playerData.weaponStates[index];
+        Singleton<WeaponPreview3D>.Instance.SetWeapon(index, state, state);
+        if (state == ItemState.Open)
+        {
+            currentWeapon = index;
+            EventManager.ChangeWeapon(index, item.ratio, item.weight);
+            EventManager.SetWeapon();
+        }
+    }
+
+    /// <summary>
+    /// The weapons screen opening: the preview shows the weapon in use and starts turning (the
+    /// turn SetWeapon starts is stopped first, so one turn runs).
+    /// </summary>
+    public void EnablePreview()
+    {
+        WeaponPreview3D preview = Singleton<WeaponPreview3D>.Instance;
+        ItemState state = gameManager.playerData.weaponStates[currentWeapon];
+        preview.SetWeapon(currentWeapon, state, state);
+        preview.End();
+        preview.Enable();
+    }
+
     public bool Exists(int index)
     {
         return gameManager.playerData.weaponStates[index] == ItemState.Open;
@@ -86,7 +140,7 @@ public class ShopManager : MonoBehaviour
     /// <summary>
     /// Opens the weapon and marks it new.
     /// </summary>
-    public void SetNew(int index)
+    internal void SetNew(int index)
     {
         SetState(index, ItemState.Open, true);
         Save();
@@ -95,7 +149,7 @@ public class ShopManager : MonoBehaviour
     /// <summary>
     /// Opens the item's weapon; byCoins pays its price and counts a shop purchase for the quests.
     /// </summary>
-    public void GetWeapon(ShopItem item, bool isNew, bool byCoins)
+    internal void GetWeapon(ShopItem item, bool isNew, bool byCoins)
     {
         if (byCoins)
         {
@@ -119,7 +173,7 @@ public class ShopManager : MonoBehaviour
         return closed.ToArray();
     }
 
-    public void GetAllWeapons()
+    internal void GetAllWeapons()
     {
         for (int i = 0; i < Items.Length; i++)
         {
@@ -128,22 +182,22 @@ public class ShopManager : MonoBehaviour
         Save();
     }
 
-    public void GetVideoCostWeapons()
+    internal void GetVideoCostWeapons()
     {
         SetCostTypeState(CostType.Video, ItemState.Open);
     }
 
-    public void GetUSDCostWeapons()
+    internal void GetUSDCostWeapons()
     {
         SetCostTypeState(CostType.USD, ItemState.Open);
     }
 
-    public void GetAchievementPack()
+    internal void GetAchievementPack()
     {
         SetCostTypeState(CostType.Achievement, ItemState.Open);
     }
 
-    public void GetDailyPrizePack()
+    internal void GetDailyPrizePack()
     {
         SetCostTypeState(CostType.DailyPrize, ItemState.Open);
     }
@@ -171,7 +225,7 @@ public class ShopManager : MonoBehaviour
     /// <summary>
     /// Opens the weapons of a bought weapons pack, marked new.
     /// </summary>
-    public void OpenPack(int pack)
+    internal void OpenPack(int pack)
     {
         for (int i = 0; i < Items.Length; i++)
         {

@@ -75,6 +75,31 @@ public class AchivmentsTests
     }
 
     [Fact]
+    public void AnEntryWhoseProgressReachedItsTargetUnlocksAtStartAndWhenTheScreenOpens()
+    {
+        string dataDir = TestScene.Start();
+        Scene.GameManager.playerData.throws = 100;
+        Scene.GameManager.SavePlayerData();
+
+        TestScene.Start(dataDir);
+        List<AchivmentState> states = Scene.GameManager.playerData.achivmentStates;
+        Assert.Equal(AchivmentState.Open, states[0]);
+        Assert.Equal(AchivmentState.Closed, states[1]);
+        Assert.Equal("Throw 100 knives", Text(PopUp + "/Description"));
+        Manager.RewardButton();
+        Manager.NextReward();
+
+        // 100 earned by that reward: 999 in all, one short of entry 42's target.
+        Scene.GameManager.SetMoney(899);
+        Scene.GuiManager.ButtonAchivments();
+        Assert.Equal(AchivmentState.Closed, states[42]);
+        Scene.GameManager.SetMoney(1);
+        Scene.GuiManager.ButtonAchivments();
+        Assert.Equal(AchivmentState.Open, states[42]);
+        Assert.Equal(AchivmentState.Rewarded, states[0]);
+    }
+
+    [Fact]
     public void ASavedListShorterThanTheAssetIsPaddedWithClosed()
     {
         string dataDir = TestScene.Start();

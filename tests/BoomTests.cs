@@ -11,12 +11,12 @@ public class BoomTests
     private static bool Shown(string path) => Scene.Find(path).activeSelf;
 
     /// <summary>
-    /// The boom mode's level switched on, as the game does on entering the mode.
+    /// The boom mode entered, which shows its level.
     /// </summary>
     private static void StartBoom()
     {
         TestScene.Start();
-        Scene.Find("Boom").SetActive(true);
+        Scene.GuiManager.ButtonSwitchMode((int)GameMode.Boom);
     }
 
     /// <summary>
@@ -40,6 +40,24 @@ public class BoomTests
         tap.position = new Vector2(500f, 500f);
         tap.pressPosition = tap.position;
         return tap;
+    }
+
+    [Fact]
+    public void TheStartHidesTheModesLevelsAndASwitchShowsOnlyThatModesLevel()
+    {
+        TestScene.Start();
+        Assert.False(Shown("Trees") || Shown("Fight") || Shown("Boom"));
+
+        Scene.GuiManager.ButtonSwitchMode((int)GameMode.Boom);
+        Assert.True(Shown("Boom"));
+        Assert.False(Shown("Trees") || Shown("Fight"));
+        // The first rocket tap with an empty stock already opens the buy window.
+        Scene.Find("Boom/Rockets").GetComponent<RocketsControl>().OnPointerUp(Tap());
+        Assert.True(Shown("Canvas/PopUps/BuyRocketsWindow"));
+
+        Scene.GuiManager.ButtonSwitchMode((int)GameMode.Trees);
+        Assert.True(Shown("Trees"));
+        Assert.False(Shown("Boom") || Shown("Fight"));
     }
 
     [Fact]

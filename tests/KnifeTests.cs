@@ -121,7 +121,7 @@ public class KnifeTests
     }
 
     [Fact]
-    public void TheGlassSwordShattersOnGameOverAndIsWholeAfterARestart()
+    public void AGameOverShowsItsScreenAndTheNextRunMendsTheGlassSword()
     {
         TestScene.Start();
         Scene.GuiManager.ButtonPlay();
@@ -131,16 +131,38 @@ public class KnifeTests
 
         Throw();
         Hit(0f, Part("Level/GameOverTrigger"), new Vector3(0f, -30f, 0f));
+        Assert.Equal(GuiState.GameOver, Scene.GuiManager.GetCurrentGuiState());
+        Assert.True(Scene.GameOver.activeSelf);
+        Assert.False(Scene.GamePlay.activeSelf);
+        Assert.True(Scene.Find("Canvas/PopUps/KnifeRewarded/Window").activeSelf);
         Assert.False(Scene.Find("Weapons/GlassSword/Blade").activeSelf);
         Assert.False(Scene.Find("Weapons/GlassSword/Handle").activeSelf);
         Assert.False(chunk.isKinematic);
         Engine.Run(0.5f);
         Assert.True(chunk.transform.localPosition.y < 0f);
 
-        EventManager.Restart();
+        Scene.GuiManager.ButtonPlay();
+        Assert.Equal(GuiState.GamePlay, Scene.GuiManager.GetCurrentGuiState());
+        Assert.False(Scene.GameOver.activeSelf);
         Assert.True(Scene.Find("Weapons/GlassSword/Blade").activeSelf);
         Assert.True(chunk.isKinematic);
         Assert.Equal(Vector3.zero, chunk.transform.localPosition);
+    }
+
+    [Fact]
+    public void WithoutAVideoEveryThirdGameOverShowsTheInterstitial()
+    {
+        TestScene.Start();
+        AdNetwork.Ads.IsRewardedVideoLoaded = false;
+        int shown = AdNetwork.Ads.InterstitialsShown;
+        for (int i = 0; i < 3; i++)
+        {
+            Scene.GuiManager.ButtonPlay();
+            Throw();
+            Hit(0f, Part("Level/GameOverTrigger"), new Vector3(0f, -30f, 0f));
+            Assert.False(Scene.Find("Canvas/PopUps/KnifeRewarded/Window").activeSelf);
+        }
+        Assert.Equal(shown + 1, AdNetwork.Ads.InterstitialsShown);
     }
 
     [Fact]

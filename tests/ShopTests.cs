@@ -127,6 +127,69 @@ public class ShopTests
     }
 
     [Fact]
+    public void ACoinWeaponIsBoughtOnlyWithEnoughCoinsAndOtherClosedWeaponsAreNotOpenedByATap()
+    {
+        string dataDir = TestScene.Start();
+        GameManager gameManager = Scene.GameManager;
+        gameManager.SetMoney(300);
+
+        Shop.ButtonWeapon(11);
+        Assert.False(Shop.Exists(11));
+        Assert.Equal(300, gameManager.playerData.coins);
+        Shop.ButtonWeapon(20);
+        Assert.False(Shop.Exists(20));
+
+        Shop.ButtonWeapon(10);
+        Assert.True(Shop.Exists(10));
+        Assert.Equal(50, gameManager.playerData.coins);
+        Assert.True(Scene.Find("Weapons/RocketAxe").activeSelf);
+
+        TestScene.Start(dataDir);
+        Assert.True(Shop.Exists(10));
+        Assert.Equal(50, Scene.GameManager.playerData.coins);
+    }
+
+    [Fact]
+    public void TheChosenWeaponIsTheThrownKnifeWithItsWeightAndThePreviewShowsIt()
+    {
+        TestScene.Start();
+        GameManager gameManager = Scene.GameManager;
+        Scene.GuiManager.ButtonWeapons();
+        Assert.True(Scene.Find("WeaponPreview3D/Weapons/Weapon7").activeInHierarchy);
+
+        Shop.ButtonWeapon(7);
+        Assert.True(Scene.Find("Weapons/GlassSword").activeSelf);
+        Assert.False(Scene.Find("Weapons/Knife").activeSelf);
+        Assert.True(Scene.Find("WeaponPreview3D/Weapons/Weapon8").activeInHierarchy);
+        gameManager.ThrowKnife(new Vector3(0f, 20f, 0f), 1, 10f);
+        Assert.False(Scene.Find("Weapons/GlassSword").GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(1f, gameManager.GetKnifeWeightDamage());
+
+        gameManager.SetMoney(500);
+        Shop.ButtonWeapon(11);
+        Assert.True(Scene.Find("Weapons/IceAxe").activeSelf);
+        Assert.False(Scene.Find("Weapons/GlassSword").activeSelf);
+        Assert.Equal(3f, gameManager.GetKnifeWeightDamage());
+
+        Scene.GuiManager.ButtonHome();
+        Assert.False(Scene.Find("WeaponPreview3D/Weapons").activeSelf);
+    }
+
+    [Fact]
+    public void AVideoWeaponsLoweredPriceOutlivesARestart()
+    {
+        string dataDir = TestScene.Start();
+        ShopItem item = OfferOnly(22);
+        Offer.ButtonWatchAds();
+        Assert.Equal(2, item.price);
+        Scene.GameManager.SavePlayerData();
+
+        TestScene.Start(dataDir);
+        Scene.GuiManager.ButtonWeapons();
+        Assert.Equal("2", Scene.Find("Canvas/Weapons/Scroller/Strip/Weapon23/Price").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void SetWeaponGivesAnOpenWeaponTheOpenMaterialAndALockedOneTheClosedMaterial()
     {
         TestScene.Start();

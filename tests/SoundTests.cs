@@ -61,6 +61,26 @@ public class SoundTests
     }
 
     [Fact]
+    public void TheSoundAndMusicSwitchesSilenceCuesAndTheThemeAndAreKept()
+    {
+        string dataDir = TestScene.Start();
+        AudioSource idle = Scene.Find("SoundPlatform").GetComponent<AudioSource>();
+        Assert.True(idle.isPlaying);
+
+        Scene.GuiManager.ButtonSound();
+        Assert.DoesNotContain("Sound:", Log(() => SoundManager.Play("chestJump")));
+        Scene.GuiManager.ButtonMusic();
+        Engine.Run(1f);
+        Assert.True(Source("mainTheme") == null);
+
+        TestScene.Start(dataDir);
+        Assert.True(Source("mainTheme") == null);
+        Assert.False(Scene.Find("SoundPlatform").GetComponent<AudioSource>().isPlaying);
+        Scene.GuiManager.ButtonMusic();
+        Assert.True(Source("mainTheme").isPlaying);
+    }
+
+    [Fact]
     public void FullTutorStopsMainThemeAndPlaysItAgainWhenFinished()
     {
         TestScene.Start();

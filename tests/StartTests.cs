@@ -51,6 +51,24 @@ public class StartTests
     }
 
     [Fact]
+    public void QuittingSavesWhatWasPlayedAndAResetBringsBackTheFreshPlayersLanguage()
+    {
+        string dataDir = TestScene.Start();
+        Scene.GameManager.SetMoney(150);
+        LocalizationManager.Instance.SetLanguage("Russian");
+        UnityEngine.Engine.Quit();
+
+        TestScene.Start(dataDir);
+        UnityEngine.TextMesh best = Scene.Find("BestLabel").GetComponent<UnityEngine.TextMesh>();
+        Assert.Equal(150, Scene.GameManager.playerData.coins);
+        Assert.Equal("Рекорд", best.text);
+
+        Scene.GuiManager.ResetSave();
+        Assert.Equal(0, Scene.GameManager.playerData.coins);
+        Assert.Equal("Best score", best.text);
+    }
+
+    [Fact]
     public void SpendingIsNotEarningAndNoAdsSkipsTheInterstitial()
     {
         TestScene.Start();
