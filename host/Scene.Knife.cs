@@ -41,10 +41,7 @@ public static partial class Scene
         GameObject[] skins = KnifeSkins(weapons);
         int[] skinWeapons = { 7, 9, 8, 10, 12, 13, 14, 11, 28 };
         KnifeControl[] byIndex = new KnifeControl[Resources.Load<ShopItems>("Shop/ShopItems").Length];
-        for (int i = 0; i < byIndex.Length; i++)
-        {
-            byIndex[i] = knife;
-        }
+        Array.Fill(byIndex, knife);
         for (int i = 0; i < skins.Length; i++)
         {
             byIndex[skinWeapons[i]] = skins[i].GetComponent<KnifeControl>();

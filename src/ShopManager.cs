@@ -109,9 +109,8 @@ public class ShopManager : MonoBehaviour
         {
             GetWeapon(item, true, true);
         }
-        ItemState state = gameManager.playerData.weaponStates[index];
-        Singleton<WeaponPreview3D>.Instance.SetWeapon(index, state, state);
-        if (state == ItemState.Open)
+        ShowPreview(index);
+        if (Exists(index))
         {
             currentWeapon = index;
             EventManager.ChangeWeapon(index, item.ratio, item.weight);
@@ -125,11 +124,20 @@ public class ShopManager : MonoBehaviour
     /// </summary>
     public void EnablePreview()
     {
-        WeaponPreview3D preview = Singleton<WeaponPreview3D>.Instance;
-        ItemState state = gameManager.playerData.weaponStates[currentWeapon];
-        preview.SetWeapon(currentWeapon, state, state);
+        WeaponPreview3D preview = ShowPreview(currentWeapon);
         preview.End();
         preview.Enable();
+    }
+
+    /// <summary>
+    /// The preview shows the weapon, with the open or locked material of its state.
+    /// </summary>
+    private WeaponPreview3D ShowPreview(int index)
+    {
+        WeaponPreview3D preview = Singleton<WeaponPreview3D>.Instance;
+        ItemState state = gameManager.playerData.weaponStates[index];
+        preview.SetWeapon(index, state, state);
+        return preview;
     }
 
     public bool Exists(int index)

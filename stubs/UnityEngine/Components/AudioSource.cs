@@ -20,7 +20,7 @@ namespace UnityEngine
 
         private void OnEnable()
         {
-            if (playOnAwake && clip != null)
+            if (playOnAwake)
                 Play();
         }
 
