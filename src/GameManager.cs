@@ -109,19 +109,20 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The app going to the background or closing keeps what was played.
+    /// The app going to the background or closing keeps what was played, the quests' progress
+    /// included.
     /// </summary>
     private void OnApplicationPause(bool pause)
     {
         if (pause)
         {
-            SavePlayerData();
+            Singleton<DailyQuestsControl>.Instance.SaveQuests(true);
         }
     }
 
     private void OnApplicationQuit()
     {
-        SavePlayerData();
+        Singleton<DailyQuestsControl>.Instance.SaveQuests(true);
     }
 
     private static T Load<T>() where T : new()
@@ -216,7 +217,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Deletes the save and puts a fresh player's data into the existing objects, so references
     /// held by other scripts stay valid; the managers then reload from it, it is saved, and the
-    /// labels show the fresh player's language.
+    /// labels show the fresh player's language; its first basic weapon is the weapon in use.
     /// </summary>
     public void ResetPlayerData()
     {
@@ -231,6 +232,7 @@ public class GameManager : MonoBehaviour
         Overwrite(playerComplexity, new PlayerComplexity());
         Overwrite(dailyQuestsSaveData, new DailyQuestsSaveData());
         LoadManagers();
+        ServiceProvider.ShopManager.UseWeapon(playerData.basicWeapons[0]);
         SavePlayerData();
         LocalizationManager.Instance.SetLanguage(playerData.language);
     }

@@ -26,7 +26,8 @@ public class ShopManager : MonoBehaviour
     private bool needInitShop;
 
     /// <summary>
-    /// The catalogue, loaded on first use; Resources keeps the one instance GameManager reads too.
+    /// The player's copy of the catalogue, made on first use: videos lower its prices, and the
+    /// loaded catalogue keeps the full ones that a fresh player starts with.
     /// </summary>
     private ShopItems Items
     {
@@ -34,7 +35,7 @@ public class ShopManager : MonoBehaviour
         {
             if (shopItems == null)
             {
-                shopItems = Resources.Load<ShopItems>("Shop/ShopItems");
+                shopItems = Instantiate(Resources.Load<ShopItems>("Shop/ShopItems"));
             }
             return shopItems;
         }
@@ -112,10 +113,18 @@ public class ShopManager : MonoBehaviour
         ShowPreview(index);
         if (Exists(index))
         {
-            currentWeapon = index;
-            EventManager.ChangeWeapon(index, item.ratio, item.weight);
-            EventManager.SetWeapon();
+            UseWeapon(index);
         }
+    }
+
+    /// <summary>
+    /// The weapon becomes the weapon in use, with its ratio and weight.
+    /// </summary>
+    internal void UseWeapon(int index)
+    {
+        currentWeapon = index;
+        EventManager.ChangeWeapon(index, Items[index].ratio, Items[index].weight);
+        EventManager.SetWeapon();
     }
 
     /// <summary>

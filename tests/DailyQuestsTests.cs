@@ -62,6 +62,20 @@ public class DailyQuestsTests
     }
 
     [Fact]
+    public void LeavingTheAppKeepsEachQuestsProgress()
+    {
+        string dataDir = TestScene.Start();
+        SetToday(Saved(13), Saved(9), Saved(23));
+        Control.TargetThrust();
+        Control.TargetThrust();
+        Control.ClimbCoins();
+        Engine.Quit();
+
+        TestScene.Start(dataDir);
+        Assert.Equal(new[] { 2, 1, 0 }, Control.CurrentDayQuests.Select(q => q.progress));
+    }
+
+    [Fact]
     public void AClaimPaysAfterTheCoinFlightAndIsSaved()
     {
         string dataDir = TestScene.Start();

@@ -190,6 +190,39 @@ public class ShopTests
     }
 
     [Fact]
+    public void AResetGivesTheFreshPlayerTheCataloguesFullVideoPrices()
+    {
+        TestScene.Start();
+        ShopItem item = OfferOnly(20);
+        for (int i = 0; i < 3; i++)
+        {
+            Offer.ButtonWatchAds();
+        }
+        Assert.Equal(0, item.price);
+
+        Scene.GuiManager.ResetSave();
+        Assert.Equal(3f, Scene.GameManager.playerData.weaponsAdsPrice[20]);
+        Assert.Equal(3, item.price);
+    }
+
+    [Fact]
+    public void AResetMakesTheFreshPlayersFirstBasicWeaponTheOneInUse()
+    {
+        TestScene.Start();
+        Scene.GameManager.SetMoney(300);
+        Shop.ButtonWeapon(10);
+        Assert.True(Scene.Find("Weapons/RocketAxe").activeSelf);
+
+        Scene.GuiManager.ResetSave();
+        Assert.True(Scene.Find("Weapons/Knife").activeSelf);
+        Assert.False(Scene.Find("Weapons/RocketAxe").activeSelf);
+        Assert.Equal(1f, Scene.GameManager.GetKnifeWeightDamage());
+        Scene.GuiManager.ButtonWeapons();
+        Assert.True(Scene.Find("WeaponPreview3D/Weapons/Weapon7").activeSelf);
+        Assert.False(Scene.Find("WeaponPreview3D/Weapons/Weapon11").activeSelf);
+    }
+
+    [Fact]
     public void SetWeaponGivesAnOpenWeaponTheOpenMaterialAndALockedOneTheClosedMaterial()
     {
         TestScene.Start();

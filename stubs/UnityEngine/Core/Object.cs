@@ -80,6 +80,15 @@ namespace UnityEngine
             destroyed = true;
         }
 
+        /// <summary>A ScriptableObject's copy: a new instance with the original's serialized fields.</summary>
+        public static T Instantiate<T>(T original) where T : ScriptableObject
+        {
+            ScriptableObject copy = ScriptableObject.CreateInstance(original.GetType());
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(original), copy);
+            copy.name = original.name + "(Clone)";
+            return (T)copy;
+        }
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             return (T)Cloner.Clone(original, position, rotation, parent);
