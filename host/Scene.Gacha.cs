@@ -7,7 +7,8 @@ public static partial class Scene
     /// GachaControl and PushNotificationManager on Managers; the chest button with its countdown on
     /// the home screen; the chest's own scene (GachaPack: the chest, five coin piles, the six gacha
     /// weapons in catalogue order, the coin particles and count); its render image and tap hint;
-    /// the reminder, skip and bonus-chest pop-ups; the banner on the game play screen.
+    /// the reminder, skip and bonus-chest pop-ups; the ready chest's banner on the canvas, over the
+    /// game play and game over screens.
     /// </summary>
     static partial void BuildGacha()
     {
@@ -63,7 +64,7 @@ public static partial class Scene
         GameObject remind = Make("GachaRemind", PopUps, typeof(Animator));
         GameObject skip = Make("GachaSkip", PopUps, typeof(Animator));
         GameObject bonus = Make("GachaBonus", PopUps, typeof(Animator));
-        GameObject banner = Make("GachaBanner", GamePlay);
+        GameObject banner = Make("GachaBanner", Canvas);
         Set(gacha, "popUpRemind", remind.transform);
         Set(gacha, "popUpSkip", skip.transform);
         Set(gacha, "buttonSkipYesGo", Make("ButtonYes", skip));

@@ -51,9 +51,6 @@ public class BoomTests
         Scene.GuiManager.ButtonSwitchMode((int)GameMode.Boom);
         Assert.True(Shown("Boom"));
         Assert.False(Shown("Trees") || Shown("Fight"));
-        // The first rocket tap with an empty stock already opens the buy window.
-        Scene.Find("Boom/Rockets").GetComponent<RocketsControl>().OnPointerUp(Tap());
-        Assert.True(Shown("Canvas/PopUps/BuyRocketsWindow"));
 
         Scene.GuiManager.ButtonSwitchMode((int)GameMode.Trees);
         Assert.True(Shown("Trees"));

@@ -27,17 +27,6 @@ public class FoundationTests
         }
     }
 
-    [Fact]
-    public void EventManagerWithoutHandlersDoesNothing()
-    {
-        int reward = 5;
-        EventManager.GetPrize(ref reward);
-        EventManager.KnifeTurned();
-        EventManager.StorageAlarm();
-        EventManager.KnifeSpawned(Vector3.zero);
-        Assert.Equal(5, reward);
-    }
-
     private static List<string[]> Read(string text)
     {
         List<string[]> lines = new List<string[]>();

@@ -79,6 +79,28 @@ public class GachaTests
     }
 
     [Fact]
+    public void AChestThatGetsReadyInPlayShowsItsBannerOnTheGameOverScreenAndItsTapOpensIt()
+    {
+        TestScene.Start();
+        PlayerData playerData = Scene.GameManager.playerData;
+        playerData.lastGachaSpinDate = DateTime.UtcNow.AddMinutes(-10);
+        Scene.GameManager.playerDataU4.dailyPrizeLastDay = DateTime.UtcNow;
+        Scene.GuiManager.ButtonHome();
+        // The time is up once the run starts, as after a skip.
+        playerData.lastGachaSpinDate = DateTime.UtcNow.AddMinutes(-30);
+        Scene.GuiManager.ButtonPlay();
+        Collider surface = null;
+        EventManager.GameOver(ref surface);
+        Engine.Run(5.1f);
+        Assert.Equal(GuiState.GameOver, Scene.GuiManager.GetCurrentGuiState());
+        Assert.True(Scene.Find("Canvas/GachaBanner").activeInHierarchy);
+
+        Scene.Provider.gachaControl.ButtonGamePlayNotification();
+        Assert.Equal(GuiState.Home, Scene.GuiManager.GetCurrentGuiState());
+        Assert.True(Scene.Find("GachaPack").activeSelf);
+    }
+
+    [Fact]
     public void BeforeTheTimeATapOffersTheSkipAndTheVideoMakesTheChestReady()
     {
         TestScene.Start();

@@ -9,19 +9,16 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
 
-        /// <summary>Plays the clip when the source is enabled, as the engine does.</summary>
-        public bool playOnAwake { get; set; } = true;
-
         /// <summary>
         /// True from Play until Stop for a looped clip; clips here have no length, so a clip that
         /// does not loop is over at once.
         /// </summary>
         public bool isPlaying => isActiveAndEnabled && playing;
 
+        /// <summary>Plays the clip when the source is enabled, as the engine does (play on awake).</summary>
         private void OnEnable()
         {
-            if (playOnAwake)
-                Play();
+            Play();
         }
 
         public void Play()

@@ -56,8 +56,6 @@ namespace UnityEngine
             }
         }
 
-        public int positionCount => points.Count;
-
         public void Clear()
         {
             points.Clear();

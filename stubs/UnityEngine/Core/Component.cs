@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>(bool includeInactive = false) => owner.GetComponentInParent<T>(includeInactive);
 
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
-
         /// <summary>After MemberwiseClone for Instantiate: the copy starts unattached and unawoken.</summary>
         internal virtual void ResetClone()
         {

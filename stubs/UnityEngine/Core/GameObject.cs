@@ -269,15 +269,6 @@ namespace UnityEngine
             return Array.ConvertAll(found, c => (T)(object)c);
         }
 
-        /// <summary>Calls the named method, private ones too, on every MonoBehaviour of the object.</summary>
-        public void SendMessage(string methodName, object value)
-        {
-            if (!Messages.Send(this, methodName, value))
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
         internal override void DestroyNow()
         {
             if (activeInHierarchy)

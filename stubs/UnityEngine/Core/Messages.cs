@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the message calls (Awake, Update, SendMessage...) found by name, private ones too.
+// Stand-in for the Unity engine: the message calls (Awake, Update, the collision and trigger messages...) found by name, private ones too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
