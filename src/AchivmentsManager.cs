@@ -355,6 +355,9 @@ public class AchivmentsManager : MonoBehaviour
             takeRewardActivatorCoroutine = StartCoroutine(TakeRewardButtonActivator());
             takeKnifeRewardButtonGo.SetActive(false);
             takeRewardButtonGo.SetActive(true);
+            // An earlier entry's reward left its buttons disabled.
+            rewardButton.interactable = true;
+            x2rewardButton.interactable = true;
 
             // The ad option is offered only when a rewarded video is already loaded.
             x2takeRewardButtonGo.SetActive(gameManager.IsRewardedVideoLoaded());
@@ -367,6 +370,7 @@ public class AchivmentsManager : MonoBehaviour
         else if (achive.rewardType == RewardType.Knife)
         {
             takeKnifeRewardButtonGo.SetActive(true);
+            knifeRewardButton.interactable = true;
             takeRewardButtonGo.SetActive(false);
             x2takeRewardButtonGo.SetActive(false);
         }
@@ -378,7 +382,7 @@ public class AchivmentsManager : MonoBehaviour
     public void                                                     AdsRewardButton         ()
     {
         // Disabled before the video so repeated taps cannot request it again; the reward comes
-        // only through the completion callback.
+        // only through the completion callback. NextReward enables it again for the next entry.
         x2rewardButton.interactable = false;
         gameManager.ShowRewardedVideo(() => { GetAdsReward(); }, "Achievement");
     }

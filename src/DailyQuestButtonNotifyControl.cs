@@ -19,13 +19,17 @@ public class DailyQuestButtonNotifyControl : MonoBehaviour
 
     private GameManager gameManager;
 
+    private void Awake()
+    {
+        waitRepeat = new WaitForSeconds(repeatNotify);
+    }
+
     private void Start()
     {
         gameManager = ServiceProvider.GameManager;
 
         UpdateNotify();
 
-        waitRepeat = new WaitForSeconds(repeatNotify);
         waitWave = new WaitForSeconds(waveNotify);
 
         animator = GetComponent<Animator>();
@@ -37,8 +41,8 @@ public class DailyQuestButtonNotifyControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Restarts on every enable because disabling the object stops its coroutines; it waits first,
-    /// so the wait field set in Start is in place by then.
+    /// Restarts on every enable because disabling the object stops its coroutines; the wait field
+    /// is set in Awake, which runs before the first enable.
     /// </summary>
     private void OnEnable() => StartCoroutine(RepeatCoroutine());
 

@@ -14,6 +14,8 @@ public class DailyQuestNotifyControl : MonoBehaviour
 
     private bool active;
 
+    private Coroutine closeCoroutine;
+
     private void Awake()
     {
         guiManager = ServiceProvider.GuiManager;
@@ -33,9 +35,9 @@ public class DailyQuestNotifyControl : MonoBehaviour
 
         notifyText.text = text;
         animator.SetTrigger("Enter");
-        // Each call starts its own timer, so a second pop-up within the pause can be closed early
-        // by the first timer.
-        StartCoroutine(CloseNotifyPause());
+        // Each call restarts the timer, so a second pop-up within the pause gets its full pause.
+        if (closeCoroutine != null) { StopCoroutine(closeCoroutine); }
+        closeCoroutine = StartCoroutine(CloseNotifyPause());
         active = true;
     }
 

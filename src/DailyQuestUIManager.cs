@@ -153,10 +153,11 @@ public class DailyQuestUIManager : MonoBehaviour
     private void LoadCardsData()
     {
         // A reset requested before the cards existed wins over the saved skip flags, which are
-        // then ignored once.
+        // then overwritten with the new cards' cleared flags.
         if (needResetSkipData)
         {
             needResetSkipData = false;
+            SaveCardsData();
             return;
         }
 

@@ -174,6 +174,10 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
     public void SkipQuest(int id)
     {
         var item = currentDayQuests[id];
+        // The skipped entry is cleared, so a later draw of it starts afresh.
+        item.progress = 0;
+        item.completed = false;
+        item.rewarded = false;
 
         do
         {

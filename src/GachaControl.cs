@@ -382,16 +382,16 @@ public class GachaControl : MonoBehaviour
             // they all hit owned weapons, the prize becomes a full set of coin piles and this call
             // re-enters the coin branch.
             int loop = 1;
-            while (shopManager.Exists(rand) && loop < childWeaponsCount)
+            while (shopManager.Exists(rand))
             {
-                rand = UnityEngine.Random.Range(0, childWeaponsCount);
-                loop++;
                 if (loop == childWeaponsCount)
                 {
                     stuffAmount = coins.Length;
                     SpawnStuff();
                     return;
                 }
+                rand = UnityEngine.Random.Range(0, childWeaponsCount);
+                loop++;
             }
             // Index 0 is gachaWeapons itself, so index 1 is the first child returned; it is hidden
             // before the new one is shown.
@@ -540,7 +540,6 @@ public class GachaControl : MonoBehaviour
     {
         needReward = false;
         yield return wait2s;
-        GetStuff();
         boxAnimator.SetTrigger("falling");
         SoundManager.Play("chestFall");
         rewardNewChest.SetActive(true);
@@ -556,9 +555,11 @@ public class GachaControl : MonoBehaviour
 
     /// <summary>
     /// Runs only from the ad completion callback; tapIndex was reset when the first chest finished.
+    /// The bonus chest's contents are rolled here, so a declined offer rolls and counts nothing.
     /// </summary>
     void RewardNewGacha()
     {
+        GetStuff();
         rewardNewChest.GetComponent<Animator>().SetTrigger("exit");
         canTapGacha = true;
         if (gameManager.playerData.gachaOpenCount < 4)

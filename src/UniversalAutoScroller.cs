@@ -39,6 +39,8 @@ public class UniversalAutoScroller : MonoBehaviour, IDragHandler, IEndDragHandle
 
     void OnEnable()
     {
+        // A scroll stopped by a disable left its handle set, which would block every later swipe.
+        scrollCoroutine = null;
         Init();
     }
 
@@ -111,10 +113,11 @@ public class UniversalAutoScroller : MonoBehaviour, IDragHandler, IEndDragHandle
 
         contentRect.anchoredPosition = new Vector2(pos, contentRect.anchoredPosition.y);
 
-        // Moving the content left means the next page; an equal position counts as moving back.
+        // Moving the content left means the next page, right the previous; an equal position
+        // keeps the page.
         if (contentRect.anchoredPosition.x < savedPosX)  
             selectBarIndex++;
-        else
+        else if (contentRect.anchoredPosition.x > savedPosX)
             selectBarIndex--;
 
         SetSelectedBar(selectBarIndex);
@@ -127,9 +130,11 @@ public class UniversalAutoScroller : MonoBehaviour, IDragHandler, IEndDragHandle
     {
         int barsCount = enabledChildCount;
 
-        // Dots beyond the active page count are switched off rather than given a sprite.
+        // Dots beyond the active page count are switched off rather than given a sprite; the
+        // others are switched on, since an earlier Init may have had fewer pages.
         for (int i = 0; i < selectedBarRect.childCount; i++)
         {
+            selectedBarRect.GetChild(i).gameObject.SetActive(true);
             if (i == index)
                 selectedBarRect.GetChild(i).GetComponent<Image>().sprite = selectSprite;
 

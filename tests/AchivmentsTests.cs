@@ -46,6 +46,19 @@ public class AchivmentsTests
     }
 
     [Fact]
+    public void AfterTheFirstOfTwoUnlocksIsTakenTheSecondCanBeTakenToo()
+    {
+        TestScene.Start();
+        AchivmentsControl.Instance.CheckLogoTap();
+        AchivmentsControl.Instance.WinWeapon();
+        Manager.RewardButton();
+        Manager.NextReward();
+
+        Assert.Equal("Win your first weapon", Text(PopUp + "/Description"));
+        Assert.True(Scene.Find(PopUp + "/TakeButton").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
     public void TheVideoButtonPaysThreeTimes()
     {
         TestScene.Start();

@@ -123,6 +123,8 @@ public class DailyQuestsTests
         TestScene.Start();
         SetToday(Saved(0), Saved(5), Saved(9));
         Scene.GuiManager.ButtonShowDailyQuests();
+        DailyQuest skipped = Control.CurrentDayQuests[1];
+        Control.ArcadeGoldenBag();
         Ui.ButtonSkipByAdsQuest(1);
 
         int[] ids = Control.CurrentDayQuests.Select(q => q.id).ToArray();
@@ -131,5 +133,33 @@ public class DailyQuestsTests
         Assert.DoesNotContain(ids[1], new[] { 0, 5, 9 });
         Assert.False(Scene.Find(Cards + "Card1/BaseInfo/AdsButton").activeSelf);
         Assert.True(Scene.Find(Cards + "Card0/BaseInfo/AdsButton").activeSelf);
+
+        // A later skip that draws the skipped quest again brings it back without its progress.
+        for (int i = 0; i < 1000 && Control.CurrentDayQuests[2] != skipped; i++)
+        {
+            Control.SkipQuest(2);
+        }
+        Assert.Same(skipped, Control.CurrentDayQuests[2]);
+        Assert.Equal(0, skipped.progress);
+    }
+
+    [Fact]
+    public void ANewDaysClearedSkipsOutliveTheNextStart()
+    {
+        string dataDir = TestScene.Start();
+        Scene.GuiManager.ButtonShowDailyQuests();
+        Ui.ButtonSkipByAdsQuest(1);
+        Scene.GameManager.dailyQuestsSaveData.updateDate = DateTime.Now.AddHours(-1);
+        Engine.Quit();
+
+        // A new day: the skips are cleared before the screen first wakes.
+        TestScene.Start(dataDir);
+        Scene.GuiManager.ButtonShowDailyQuests();
+        Assert.True(Scene.Find(Cards + "Card1/BaseInfo/AdsButton").activeSelf);
+        Engine.Quit();
+
+        TestScene.Start(dataDir);
+        Scene.GuiManager.ButtonShowDailyQuests();
+        Assert.True(Scene.Find(Cards + "Card1/BaseInfo/AdsButton").activeSelf);
     }
 }

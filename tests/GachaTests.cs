@@ -56,6 +56,24 @@ public class GachaTests
     }
 
     [Fact]
+    public void ADeclinedBonusChestRollsNoWeapon()
+    {
+        TestScene.Start();
+        GameManager gameManager = Scene.GameManager;
+        GachaControl gacha = Scene.Provider.gachaControl;
+        OpenAndTapCoins(gacha);
+        Engine.Run(3.8f);
+        // Rolled now, the bonus chest would hold the fifth opening's sure weapon.
+        gameManager.playerData.gachaOpenCount = 5;
+        Engine.Run(2f);
+        gacha.ButtonRewardGachaNo();
+        Engine.Run(4.1f);
+
+        Assert.Equal(0, gameManager.playerData.gachaWeaponsCount);
+        Assert.NotEqual(GuiState.Weapons, Scene.GuiManager.GetCurrentGuiState());
+    }
+
+    [Fact]
     public void AWeaponRollOpensOneThePlayerLacks()
     {
         TestScene.Start();

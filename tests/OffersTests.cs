@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using AppStore;
 using Firebase.Analytics;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -49,6 +50,47 @@ public class OffersTests
         {
             Assert.True(pack.gameObject.activeSelf);
         }
+    }
+
+    /// <summary>A drag over the pack carousel by each of dx in turn, then its end.</summary>
+    private static void Swipe(UniversalAutoScroller carousel, params float[] dx)
+    {
+        PointerEventData data = new PointerEventData(null);
+        data.pressPosition = new Vector2(540f, 900f);
+        data.position = data.pressPosition;
+        foreach (float step in dx)
+        {
+            data.delta = new Vector2(step, 0f);
+            data.position += data.delta;
+            carousel.OnDrag(data);
+        }
+        carousel.OnEndDrag(data);
+    }
+
+    private static bool DotSelected(int dot)
+    {
+        return Scene.Find("Canvas/Weapons/Packs/Dots/Dot" + dot).GetComponent<Image>().sprite == Resources.Load<Sprite>("UI/DotSelected");
+    }
+
+    [Fact]
+    public void APackSwipeMovesOnePageAndADragPulledBackAtTheEdgeKeepsThePage()
+    {
+        TestScene.Start();
+        Scene.GuiManager.ButtonWeapons();
+        UniversalAutoScroller carousel = Scene.Find("Canvas/Weapons/Packs").GetComponent<UniversalAutoScroller>();
+
+        Swipe(carousel, 100f, -50f);
+        Engine.Run(0.5f);
+        Assert.True(DotSelected(1));
+
+        // A screen left in mid-scroll swipes again when it is back.
+        Swipe(carousel, -300f);
+        Scene.GuiManager.ButtonHome();
+        Scene.GuiManager.ButtonWeapons();
+        Swipe(carousel, -300f);
+        Engine.Run(0.5f);
+        Assert.True(DotSelected(2));
+        Assert.False(DotSelected(1));
     }
 
     [Fact]
