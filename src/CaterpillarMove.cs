@@ -27,7 +27,8 @@ public class CaterpillarMove : MonoBehaviour
             thisTransform.localPosition = startPos;
         }
 
-        // Each call starts its own coroutine, and Stop ends all of them.
+        // A running move is stopped first, so only one coroutine advances the object.
+        Stop();
         StartCoroutine(Moving());
     }
 

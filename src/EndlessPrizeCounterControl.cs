@@ -43,6 +43,11 @@ public class EndlessPrizeCounterControl : MonoBehaviour
 
 	public void SetPrizeCounter(bool animated = true)
 	{
+		// A pending wipe from an earlier full prize would turn off the bars set here.
+		if (disableBarsCoroutine != null)
+		{
+			StopCoroutine(disableBarsCoroutine);
+		}
 		int count = generator.GetDistanceToGoldenBug();
 		// Clamped so a larger distance never indexes past the bars. A negative distance counts as
 		// 0.

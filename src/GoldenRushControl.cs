@@ -10,6 +10,11 @@ public class GoldenRushControl : MonoBehaviour
         EventManager.onSwitchMode += OnSwitchMode;
     }
 
+    void OnDestroy()
+    {
+        EventManager.onSwitchMode -= OnSwitchMode;
+    }
+
     /// <summary>
     /// Any mode switch, whatever the new mode, resets the banner animation.
     /// </summary>

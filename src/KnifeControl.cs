@@ -367,9 +367,10 @@ public class KnifeControl : MonoBehaviour {
             prevThrustCollider = tr.GetChild(0).GetComponent<Collider>();
         }
 
+        // Activated first, since enabling places the knife at the origin.
+        gameObject.SetActive(true);
         thisTransform.position = startPos;
         thisTransform.rotation = startRot;
-        gameObject.SetActive(true);
 
         trail.Init();
     }

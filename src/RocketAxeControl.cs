@@ -84,6 +84,11 @@ public class RocketAxeControl : MonoBehaviour
 
     private void OnKnifeSwiped(ref float value)
     {
+        // Only the latest swipe's boost runs, so a reset stops it.
+        if (turbo != null)
+        {
+            StopCoroutine(turbo);
+        }
         turbo = StartCoroutine(TurboCoroutine());
     }
 

@@ -44,7 +44,7 @@ public class RocketsControl : MonoBehaviour, IPointerUpHandler, IPointerDownHand
     WaitForSeconds wait1s;
     float rocketLaunchCurveLength;
     bool activated;
-    bool available;
+    bool available = true;
 
     #endregion PrivateVars
     #region PublicVars

@@ -80,6 +80,11 @@ public class TactitoolControl : MonoBehaviour
         // threshold.
         if (modeCorret && randomBool && value > threshold)
         {
+            // The earlier swipe's straightening is replaced, so a reset stops the one running.
+            if (navigationCoroutine != null)
+            {
+                StopCoroutine(navigationCoroutine);
+            }
             navigationCoroutine = StartCoroutine(Navigation());
         }
 

@@ -81,8 +81,8 @@ public class ZenComboCounterControl : MonoBehaviour
                 break;
         }
 
-        // Rescales overflow into the next bar's units: with iPerThrustBar1 0.5 and iPerThrustBar2
-        // 0.25, an overflow of 0.2 becomes 0.1.
+        // Rescales a value in the previous bar's units (an overflow, or IncreaseSegment's gain)
+        // into this bar's: with iPerThrustBar1 0.5 and iPerThrustBar2 0.25, 0.2 becomes 0.1.
         addValue *= (cur_iPerThrust / prev_iPerThrust);
 
         curX = selectedBar.localScale.x;
@@ -110,7 +110,8 @@ public class ZenComboCounterControl : MonoBehaviour
     }
 
     /// <summary>
-    /// flip multiplies the per-thrust gain of the active bar; a negative flip shrinks it.
+    /// flip multiplies the per-thrust gain of the active bar; a negative flip shrinks it. The gain
+    /// is given in the previous bar's units, which IncreseNextSegment rescales to the active bar's.
     /// </summary>
     public void IncreaseSegment (int flip)
     {
@@ -121,13 +122,13 @@ public class ZenComboCounterControl : MonoBehaviour
                 value = flip * iPerThrustBar1;
                 break;
             case 2:
-                value = flip * iPerThrustBar2;
+                value = flip * iPerThrustBar1;
                 break;
             case 3:
-                value = flip * iPerThrustBar3;
+                value = flip * iPerThrustBar2;
                 break;
             case 4:
-                value = flip * iPerThrustBar4;
+                value = flip * iPerThrustBar3;
                 break;
         }
 

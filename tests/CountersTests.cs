@@ -62,9 +62,12 @@ public class CountersTests
         Assert.Equal(1f, bar1.localScale.x);
         Assert.Equal(0.1f, bar2.localScale.x, 4);
         Assert.Equal(2, zen.GetComboRatio());
+        // A thrust at ratio 2 adds bar 2's own gain.
+        zen.IncreaseSegment(1);
+        Assert.Equal(0.3f, bar2.localScale.x, 4);
 
         // Bar 2 drains 0.2 a second.
-        Engine.Run(0.6f);
+        Engine.Run(1.6f);
         Assert.Equal(0f, bar2.localScale.x);
         Assert.Equal(1, zen.GetComboRatio());
         Assert.True(bar1.localScale.x < 1f);

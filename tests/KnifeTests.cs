@@ -166,6 +166,62 @@ public class KnifeTests
     }
 
     [Fact]
+    public void ASpawnOnAPlatformPlacesAnInactiveKnifeThere()
+    {
+        TestScene.Start();
+        Knife.gameObject.SetActive(false);
+        Knife.SpawnAtPlatform(Scene.Find("Level/Platform1").transform, 0f);
+
+        Assert.True(Knife.gameObject.activeSelf);
+        Assert.Equal(new Vector3(30f, -1f, 0f), Knife.transform.position);
+    }
+
+    [Fact]
+    public void ACaterpillarMovedTwiceKeepsItsSpeed()
+    {
+        TestScene.Start();
+        CaterpillarMove caterpillar = Scene.Find("Level/Platform1/Caterpillar").GetComponent<CaterpillarMove>();
+        float start = caterpillar.transform.localPosition.x;
+        caterpillar.Move();
+        caterpillar.Move();
+        Engine.Run(0.5f);
+
+        // 2 units a second.
+        Assert.InRange(caterpillar.transform.localPosition.x - start, 0.9f, 1.2f);
+    }
+
+    [Fact]
+    public void TheAxeAndLaserBoostsOfTwoQuickSwipesAllStopAtTheGameOver()
+    {
+        TestScene.Start();
+        GameObject axe = Scene.Find("Weapons/RocketAxe");
+        GameObject laser = Scene.Find("Weapons/TacticalLaser");
+        axe.SetActive(true);
+        laser.SetActive(true);
+        // A seed whose first two rolls both start the laser.
+        int seed = 0;
+        do
+        {
+            UnityEngine.Random.InitState(++seed);
+        } while (UnityEngine.Random.Range(0, 3) != 0 || UnityEngine.Random.Range(0, 3) != 0);
+        UnityEngine.Random.InitState(seed);
+
+        // The axe's spin drops during its wait, which fires its boost.
+        axe.GetComponent<Rigidbody>().angularVelocity = new Vector3(0f, 0f, 5f);
+        float value = 20f;
+        EventManager.KnifeSwiped(ref value);
+        Engine.Step(0.02f);
+        EventManager.KnifeSwiped(ref value);
+        axe.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+        Collider col = null;
+        EventManager.GameOver(ref col);
+        Engine.Run(1.2f);
+
+        Assert.False(Scene.Find("Weapons/RocketAxe/Flame").GetComponent<ParticleSystem>().emission.enabled);
+        Assert.False(Scene.Find("Weapons/TacticalLaser/LaserBeam").activeSelf);
+    }
+
+    [Fact]
     public void AMarioBlocksRightSideGivesOneCoinASecondUpToItsCount()
     {
         TestScene.Start();
