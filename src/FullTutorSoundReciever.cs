@@ -17,6 +17,11 @@ public class FullTutorSoundReciever : MonoBehaviour
 		EventManager.onFullTutorFinished += StartMainTheme;
 	}
 
+	private void OnDestroy()
+	{
+		EventManager.onFullTutorFinished -= StartMainTheme;
+	}
+
 	private void OnEnable()
 	{
 		// Stops the main theme every time this object is enabled.

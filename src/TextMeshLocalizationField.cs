@@ -33,8 +33,13 @@ public class TextMeshLocalizationField : MonoBehaviour
     void Start()
     {
         mText = GetComponent<TextMesh>();
-        // Subscribed for the object's lifetime, never removed here.
+        // Subscribed for the object's lifetime; OnDestroy removes it.
         LocalizationManager.onChangeLanguage += Localize;
         Localize(Singleton<LocalizationManager>.Instance.GetFont(stringID));
+    }
+
+    void OnDestroy()
+    {
+        LocalizationManager.onChangeLanguage -= Localize;
     }
 }

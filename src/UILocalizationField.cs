@@ -39,4 +39,9 @@ public class UILocalizationField : MonoBehaviour
         // Font is looked up by key, so Start needs stringID set in the inspector.
         Localize(Singleton<LocalizationManager>.Instance.GetFont(stringID));
     }
+
+    void OnDestroy()
+    {
+        LocalizationManager.onChangeLanguage -= Localize;
+    }
 }

@@ -38,4 +38,9 @@ public class UITextMeshProLocalizationField : MonoBehaviour
         LocalizationManager.onChangeLanguage += Localize;
         Localize(Singleton<LocalizationManager>.Instance.GetFont(stringID));
     }
+
+    void OnDestroy()
+    {
+        LocalizationManager.onChangeLanguage -= Localize;
+    }
 }

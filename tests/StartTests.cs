@@ -1,4 +1,8 @@
 using System;
+using Scripts.Utilities;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class StartTests
@@ -91,5 +95,33 @@ public class StartTests
             gameManager.gameOverInterstitialModule.ShowInterstitial();
         }
         Assert.Equal(shown + 2, AdNetwork.Ads.InterstitialsShown);
+    }
+
+    [Fact]
+    public void TheObjectsOfAClosedSceneNoLongerAnswerTheGamesEvents()
+    {
+        TestScene.Start();
+        Scene.GameManager.playerDataU4.dailyPrizeLastDay = DateTime.UtcNow;
+        Scene.GuiManager.ButtonHome();
+        Engine.Step(0.02f);
+        Scene.Find("Tutorial").SetActive(true);
+        Scene.GuiManager.ButtonPlay();
+        Text play = Scene.Find("Canvas/Home/PlayLabel").GetComponent<Text>();
+        TextMesh best = Scene.Find("BestLabel").GetComponent<TextMesh>();
+        TMP_Text welcome = Scene.Find("Canvas/Home/WelcomeLabel").GetComponent<TMP_Text>();
+        Animator rush = Scene.Find("Canvas/GamePlay/GoldenRush").GetComponent<Animator>();
+        Transform sounds = Scene.Find("Managers/SoundController").transform;
+        int triggers = rush.FiredTriggers.Count;
+
+        TestScene.Start();
+        Singleton<LocalizationManager>.Instance.SetLanguage("Russian");
+        Scene.GuiManager.ButtonSwitchMode((int)GameMode.Boom);
+        EventManager.FullTutorFinished();
+
+        Assert.Equal("Tap to play", play.text);
+        Assert.Equal("Best score", best.text);
+        Assert.Equal("Hello, knife thrower!", welcome.text);
+        Assert.Equal(triggers, rush.FiredTriggers.Count);
+        Assert.True(sounds.Find("mainTheme") == null);
     }
 }
