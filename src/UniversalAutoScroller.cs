@@ -134,15 +134,13 @@ public class UniversalAutoScroller : MonoBehaviour, IDragHandler, IEndDragHandle
         // others are switched on, since an earlier Init may have had fewer pages.
         for (int i = 0; i < selectedBarRect.childCount; i++)
         {
-            selectedBarRect.GetChild(i).gameObject.SetActive(true);
             if (i == index)
                 selectedBarRect.GetChild(i).GetComponent<Image>().sprite = selectSprite;
 
             else if (i < barsCount)
                 selectedBarRect.GetChild(i).GetComponent<Image>().sprite = unselectSprite;
 
-            else
-                selectedBarRect.GetChild(i).gameObject.SetActive(false);
+            selectedBarRect.GetChild(i).gameObject.SetActive(i < barsCount);
         }
     }
 }
