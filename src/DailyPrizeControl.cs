@@ -187,11 +187,12 @@ public class DailyPrizeControl : MonoBehaviour
 		buttonCollectSmall.SetActive(false);
 
 		int giftsCount = prizeData.Length;
-		int d = day;
-		// The day wraps around the gift count, and g is the finished-cycle count. With 7 gifts and
-		// day 9, slot 2 is today and g is 1. Later slots are labelled from 1*7+3+1 = 11 upward.
-		day = d % giftsCount;
-		int g = Mathf.FloorToInt(d / giftsCount);
+		int claimedDays = day;
+		// The day wraps around the gift count, and cycles is the finished-cycle count. With 7 gifts
+		// and day 9, slot 2 is today and cycles is 1. Later slots are labelled from 1*7+3+1 = 11
+		// upward.
+		day = claimedDays % giftsCount;
+		int cycles = Mathf.FloorToInt(claimedDays / giftsCount);
 
 		for (int i = 0; i < giftsCount; i++)
 		{
@@ -213,7 +214,7 @@ public class DailyPrizeControl : MonoBehaviour
 
 				// Knife prizes appear only in the first cycle. In later cycles the same slot shows
 				// its coin amount instead.
-				if (prizeItemData.type == PrizeType.Knife && d<giftsCount)
+				if (prizeItemData.type == PrizeType.Knife && claimedDays<giftsCount)
 				{
 					prizeItemData.giftImage.sprite = prizeItemData.knifeSprite;
 					prizeItemData.coinsCountText.enabled = false;
@@ -245,7 +246,7 @@ public class DailyPrizeControl : MonoBehaviour
 					prizeItemData.statusText.text = LocalizationManager.Instance.GetTextByKey("dp_td");
 					prizeItemData.statusText.color = prizeData.whiteFullColor;
 
-					if (prizeItemData.type == PrizeType.Knife && d<giftsCount)
+					if (prizeItemData.type == PrizeType.Knife && claimedDays<giftsCount)
 					{
 						curDayGiftParams.prizeType = PrizeType.Knife;
 						curDayGiftParams.knifeIndex = prizeItemData.knifeIndex;
@@ -280,10 +281,10 @@ public class DailyPrizeControl : MonoBehaviour
 						prizeItemData.arrowImage.color = prizeData.whiteAlphaColor;
 						prizeItemData.statusText.enabled = true;
 						prizeItemData.statusText.text = string.Format("{0} {1}",
-							LocalizationManager.Instance.GetTextByKey("dp_day"), g*giftsCount + i+1);
+							LocalizationManager.Instance.GetTextByKey("dp_day"), cycles*giftsCount + i+1);
 						prizeItemData.statusText.color = prizeData.whiteAlphaColor;
 					
-						if (prizeItemData.type == PrizeType.Knife && d<giftsCount)
+						if (prizeItemData.type == PrizeType.Knife && claimedDays<giftsCount)
 						{
 							prizeItemData.giftImage.sprite = prizeItemData.knifeSprite;
 							prizeItemData.borderImage.color = prizeData.goldColorFull;

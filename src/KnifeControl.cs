@@ -298,14 +298,14 @@ public class KnifeControl : MonoBehaviour {
 
         // Swipe length is capped at 50, and the dead zone is tested on the capped value. A length
         // of 25 gives forcePercent 0.5, which the distanceRatio curve then maps.
-        float angleX = Mathf.Clamp(force.magnitude, 0f, 50f);
+        float distance = Mathf.Clamp(force.magnitude, 0f, 50f);
 
-        if (angleX < swipeForceDeadZone)
+        if (distance < swipeForceDeadZone)
         {
             return;
         }
 
-        float forcePercent = Mathf.InverseLerp(0f, 50f, angleX);
+        float forcePercent = Mathf.InverseLerp(0f, 50f, distance);
         Vector3 newForce = force * distanceRatio.Evaluate(forcePercent) * forceRatio;
 
         if (gameManager.playerData.firstSwipeKnife)
@@ -318,13 +318,13 @@ public class KnifeControl : MonoBehaviour {
             // On the first-swipe path the swipe's own force is replaced by a fixed throw. The
             // throw happens only after CompleteDrag.
             newForce = new Vector3(0f, 90f, 0f);
-            angleX = 35f;
+            distance = 35f;
         }
 
         // A swipe toward +x gives direction -1, which ThrowNow turns into a Right turn.
         int direction = force.x > 0f ? -1 : 1;
         EventManager.KnifeSwiped(ref newForce.y);
-        gameManager.ThrowKnife(newForce, direction, angleX);
+        gameManager.ThrowKnife(newForce, direction, distance);
     }
 
     public void ThrowNow(Vector3 force, int direction, float distance)
@@ -510,13 +510,12 @@ public class KnifeControl : MonoBehaviour {
         float complexityRatio = gameManager.GetComplexityRatio();
         Collider thrustCollider = new Collider();
 
-        // Unmatched contacts fall back to entry 0 without the complexity blend. Note the crossing:
-        // "left" locals read the Right fields and "right" locals read the Left fields.
-        float leftMaxThrust = thrustParametrs[0].maxRightThrustAngle;
-        float leftMinThrust = thrustParametrs[0].minRightThrustAngle;
+        // Unmatched contacts fall back to entry 0 without the complexity blend.
+        float rightMaxThrust = thrustParametrs[0].maxRightThrustAngle;
+        float rightMinThrust = thrustParametrs[0].minRightThrustAngle;
 
-        float rightMaxThrust = thrustParametrs[0].maxLeftThrustAngle;
-        float rightMinThrust = thrustParametrs[0].minLeftThrustAngle;
+        float leftMaxThrust = thrustParametrs[0].maxLeftThrustAngle;
+        float leftMinThrust = thrustParametrs[0].minLeftThrustAngle;
 
         for (int i = 0; i < thrustParametrs.Length; i++)
         {
@@ -526,19 +525,19 @@ public class KnifeControl : MonoBehaviour {
 
                 // A complexityRatio of 0 gives the Lose angles and 1 gives the base angles. With
                 // Lose 10, base 30 and ratio 0.5 the bound is 20.
-                leftMaxThrust = Mathf.Lerp(thrustParametrs[i].maxLoseRightThrustAngle, thrustParametrs[i].maxRightThrustAngle, complexityRatio);
-                leftMinThrust = Mathf.Lerp(thrustParametrs[i].minLoseRightThrustAngle, thrustParametrs[i].minRightThrustAngle, complexityRatio);
+                rightMaxThrust = Mathf.Lerp(thrustParametrs[i].maxLoseRightThrustAngle, thrustParametrs[i].maxRightThrustAngle, complexityRatio);
+                rightMinThrust = Mathf.Lerp(thrustParametrs[i].minLoseRightThrustAngle, thrustParametrs[i].minRightThrustAngle, complexityRatio);
 
-                rightMaxThrust = Mathf.Lerp(thrustParametrs[i].maxLoseLeftThrustAngle, thrustParametrs[i].maxLeftThrustAngle, complexityRatio);
-                rightMinThrust = Mathf.Lerp(thrustParametrs[i].minLoseLeftThrustAngle, thrustParametrs[i].minLeftThrustAngle, complexityRatio);
+                leftMaxThrust = Mathf.Lerp(thrustParametrs[i].maxLoseLeftThrustAngle, thrustParametrs[i].maxLeftThrustAngle, complexityRatio);
+                leftMinThrust = Mathf.Lerp(thrustParametrs[i].minLoseLeftThrustAngle, thrustParametrs[i].minLeftThrustAngle, complexityRatio);
                 break;
             }
         }
 
-        // A Left turn (set in ThrowNow when direction > 0) is judged against the Left fields,
-        // through the right* locals. A Right turn uses the Right fields.
-        float targetThrust = turnDirection == Direction.Left ? rightMinThrust : leftMinThrust;
-        float loseThrust = turnDirection == Direction.Left ? rightMaxThrust : leftMaxThrust;
+        // A Left turn (set in ThrowNow when direction > 0) is judged against the Left fields, a
+        // Right turn against the Right fields.
+        float targetThrust = turnDirection == Direction.Left ? leftMinThrust : rightMinThrust;
+        float loseThrust = turnDirection == Direction.Left ? leftMaxThrust : rightMaxThrust;
 
         float platformAngle = platform.baseAngle;
 

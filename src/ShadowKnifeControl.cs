@@ -17,7 +17,7 @@ public class ShadowKnifeControl : MonoBehaviour, IKnivesActions
 
     private Coroutine invisCoroutine;
 
-    private WaitForSeconds wait3s;
+    private WaitForSeconds wait2s;
 
     private WaitForSeconds wait02s;
 
@@ -30,7 +30,7 @@ public class ShadowKnifeControl : MonoBehaviour, IKnivesActions
     {
         this.renderer = GetComponent<Renderer>();
 
-        wait3s = new WaitForSeconds(2f);
+        wait2s = new WaitForSeconds(2f);
         wait02s = new WaitForSeconds(0.2f);
 
         ready = false;
@@ -102,7 +102,7 @@ public class ShadowKnifeControl : MonoBehaviour, IKnivesActions
     {
         // Hiding happens 2.2 seconds after the start. The sound and puff come 0.2 seconds earlier,
         // so they cover the disappearance.
-        yield return wait3s;
+        yield return wait2s;
         SoundManager.Play("rikiPuf");
         particlesExit.Emit(20);
         yield return wait02s;

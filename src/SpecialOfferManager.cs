@@ -171,53 +171,53 @@ public class SpecialOfferManager : MonoBehaviour
     /// </summary>
     private bool CheckWeaponPackPurchased(int index)
     {
-        bool ds = false;
+        bool purchased = false;
         
         switch (index)
         {
             case 1:
-                ds = gameManager.playerData.weaponsPack1;
+                purchased = gameManager.playerData.weaponsPack1;
                 break;
             case 2:
-                ds = gameManager.playerData.weaponsPack2;
+                purchased = gameManager.playerData.weaponsPack2;
                 break;
             case 3:
-                ds = gameManager.playerData.weaponsPack3;
+                purchased = gameManager.playerData.weaponsPack3;
                 break;
             case 4:
-                ds = gameManager.playerData.weaponsPack4;
+                purchased = gameManager.playerData.weaponsPack4;
                 break;
             case 5:
-                ds = gameManager.playerData.weaponsPack5;
+                purchased = gameManager.playerData.weaponsPack5;
                 break;
             case 6:
-                ds = gameManager.playerData.weaponsPack6;
+                purchased = gameManager.playerData.weaponsPack6;
                 break;
             case 7:
-                ds = gameManager.playerDataU1.weaponsPack7;
+                purchased = gameManager.playerDataU1.weaponsPack7;
                 break;
             case 8:
-                ds = gameManager.playerDataU3.weaponsPack8;
+                purchased = gameManager.playerDataU3.weaponsPack8;
                 break;
             case 9:
-                ds = gameManager.playerDataU4.weaponsPack9;
+                purchased = gameManager.playerDataU4.weaponsPack9;
                 break;
             case 10:
-                ds = gameManager.playerDataU1.weaponsPack10;
+                purchased = gameManager.playerDataU1.weaponsPack10;
                 break;
             case 11:
-                ds = gameManager.playerDataU1.weaponsPack11;
+                purchased = gameManager.playerDataU1.weaponsPack11;
                 break;
             case 12:
-                ds = gameManager.playerDataU1.weaponsPack12;
+                purchased = gameManager.playerDataU1.weaponsPack12;
                 break;
             case 14:
-                ds = gameManager.playerDataU5.weaponsPack14;
+                purchased = gameManager.playerDataU5.weaponsPack14;
                 break;
         }
 
         // The result is also true whenever playerDataU1.weaponsPack13 is set, whatever index is
         // asked.
-        return ds || gameManager.playerDataU1.weaponsPack13;
+        return purchased || gameManager.playerDataU1.weaponsPack13;
     }
 }

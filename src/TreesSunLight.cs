@@ -108,9 +108,9 @@ public class TreesSunLight : MonoBehaviour
             // t runs 0..1 across the band, moving the light holder from minLightsTrPos to
             // maxLightTrPos.
             float t = (camTr.position.y - minLighThreshold) / (maxLightThreshold - minLighThreshold);
-            float newConstant = Mathf.LerpUnclamped(minLightsTrPos, maxLightTrPos, t);
+            float lightsPosY = Mathf.LerpUnclamped(minLightsTrPos, maxLightTrPos, t);
 
-            lightsTr.localPosition = new Vector3(lightsTr.localPosition.x, newConstant, lightsTr.localPosition.z);
+            lightsTr.localPosition = new Vector3(lightsTr.localPosition.x, lightsPosY, lightsTr.localPosition.z);
         }
     }
 }
