@@ -44,7 +44,7 @@ public class CoolDownTimer : MonoBehaviour
         DateTime curDate = DateTime.UtcNow;
         // Minutes since the last rewarded video. If the cooldown has already passed, no timer
         // starts and the texts keep their last values.
-        double offset = (curDate - (DateTime)playerDataU2.lastRewardVideoWatching).TotalMinutes;
+        double offset = (curDate - playerDataU2.lastRewardVideoWatching).TotalMinutes;
         if (offset >= playerDataU2.nextRewardVideoWatchingMinutes) {
         } else {
             StartCoroutine(Timer());
@@ -60,7 +60,7 @@ public class CoolDownTimer : MonoBehaviour
         {
             // The cooldown is kept in whole minutes. For example, 90 becomes 1 h 30 min.
             TimeSpan span = new TimeSpan(playerDataU2.nextRewardVideoWatchingMinutes/60, playerDataU2.nextRewardVideoWatchingMinutes % 60, 0);
-            nextSpan = span - (DateTime.UtcNow - (DateTime)playerDataU2.lastRewardVideoWatching);
+            nextSpan = span - (DateTime.UtcNow - playerDataU2.lastRewardVideoWatching);
             textH.text = CheckZero(nextSpan.Hours);
             textM.text = CheckZero(nextSpan.Minutes);
             textS.text = CheckZero(nextSpan.Seconds);

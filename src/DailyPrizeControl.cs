@@ -146,7 +146,7 @@ public class DailyPrizeControl : MonoBehaviour
 	public void CheckTime()
 	{
 		DateTime curDate = DateTime.UtcNow;
-		double offset = (curDate - (DateTime)gameManager.playerDataU4.dailyPrizeLastDay).Days;
+		double offset = (curDate - gameManager.playerDataU4.dailyPrizeLastDay).Days;
 
 		// If the stored claim date is two or more whole days ahead of now, the cycle restarts at
 		// day 0. The date is set far in the past so the next claim is open at once.
@@ -192,7 +192,7 @@ public class DailyPrizeControl : MonoBehaviour
 		// and day 9, slot 2 is today and cycles is 1. Later slots are labelled from 1*7+3+1 = 11
 		// upward.
 		day = claimedDays % giftsCount;
-		int cycles = Mathf.FloorToInt(claimedDays / giftsCount);
+		int cycles = claimedDays / giftsCount;
 
 		for (int i = 0; i < giftsCount; i++)
 		{
@@ -326,7 +326,7 @@ public class DailyPrizeControl : MonoBehaviour
 			buttonCollectX3.SetActive(false);
 			buttonCollectSmall.SetActive(false);
 
-			typeText.text = string.Format("{0}", LocalizationManager.Instance.GetTextByKey("dp_newknife"));
+			typeText.text = LocalizationManager.Instance.GetTextByKey("dp_newknife");
 
 			// Children of weaponGo are ordered so that knife index 60 is child 0. Index 62 shows
 			// child 2 and plays "giftKnife2".
@@ -350,7 +350,7 @@ public class DailyPrizeControl : MonoBehaviour
 			buttonCollectSmall.SetActive(true);
 
 			coinsAmountText.text = string.Format("{0}", curDayGiftParams.coinsAmount);
-			typeText.text = string.Format("{0}", LocalizationManager.Instance.GetTextByKey("dp_coins"));
+			typeText.text = LocalizationManager.Instance.GetTextByKey("dp_coins");
 
 			// Coin thresholds: up to 400 is small, 401 to 1000 is medium, and above 1000 is big.
 			if (curDayGiftParams.coinsAmount <= 400)

@@ -42,7 +42,7 @@ public class DailyPrizeTimer : MonoBehaviour
 	public void Init()
 	{
 		DateTime curDate = DateTime.UtcNow;
-		double offset = (curDate - (DateTime)playerDataU4.dailyPrizeLastDay).TotalDays;
+		double offset = (curDate - playerDataU4.dailyPrizeLastDay).TotalDays;
 
 		// A full day or more since the last claim makes the prize available right away.
 		if (offset >= 1)
@@ -63,7 +63,7 @@ public class DailyPrizeTimer : MonoBehaviour
 			TimeSpan span = new TimeSpan(24, 0, 0);
 			// 24 hours minus the time since the claim. A claim at 10:00 UTC shows 18:30:00 at
 			// 15:30 UTC.
-			nextSpan = span - (DateTime.UtcNow - (DateTime)playerDataU4.dailyPrizeLastDay);
+			nextSpan = span - (DateTime.UtcNow - playerDataU4.dailyPrizeLastDay);
 
 			textH.text = CheckZero(nextSpan.Hours);
 			textM.text = CheckZero(nextSpan.Minutes);

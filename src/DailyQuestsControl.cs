@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Utilities;
 using Scripts.Utilities;
 using UnityEngine;
 
@@ -56,7 +55,7 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
     {
         DateTime curTime = DateTime.Now;
         // updateDate is the next renewal moment and is compared against local time.
-        DateTime updateTime = (DateTime)gameManager.dailyQuestsSaveData.updateDate;
+        DateTime updateTime = gameManager.dailyQuestsSaveData.updateDate;
         
         // Zero or less means the renewal moment has arrived, e.g. a stored 06:00 checked at
         // 06:00:01 gives -1.
@@ -70,7 +69,7 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
             //Иначе обновляем в 6 на следующий день
             if (curTime.Hour < 6)
             {
-                gameManager.dailyQuestsSaveData.updateDate = (JsonDateTime)new DateTime(curTime.Year, curTime.Month, curTime.Day, 6, 0, 0);
+                gameManager.dailyQuestsSaveData.updateDate = new DateTime(curTime.Year, curTime.Month, curTime.Day, 6, 0, 0);
             }
             else
             {
@@ -78,7 +77,7 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
                 // over. For example, 07:00 on the last day of a month gives 06:00 on the 1st of
                 // the next.
                 var dateTime = curTime.AddDays(1);
-                gameManager.dailyQuestsSaveData.updateDate = (JsonDateTime)new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, 6, 0, 0);
+                gameManager.dailyQuestsSaveData.updateDate = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, 6, 0, 0);
             }
             
             // Writes only into the in-memory save data. Storage is written when saveNow is true.
@@ -503,7 +502,7 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
     [ContextMenu("SelectDailyQuests")]
     private void SetNewQuests()
     {
-        gameManager.dailyQuestsSaveData.updateDate = (JsonDateTime)DateTime.MinValue;
+        gameManager.dailyQuestsSaveData.updateDate = DateTime.MinValue;
         SetQuests();
     }
 

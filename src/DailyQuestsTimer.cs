@@ -55,7 +55,7 @@ public class DailyQuestsTimer : MonoBehaviour
         
         // Renews first if the date passed while this object was disabled, so the countdown starts
         // from the new date.
-        if (((DateTime)dailyQuestsSaveData.updateDate - curTime).TotalSeconds <= 0)
+        if ((dailyQuestsSaveData.updateDate - curTime).TotalSeconds <= 0)
         {
             Singleton<DailyQuestsControl>.Instance.SetQuests();
         }
@@ -70,7 +70,7 @@ public class DailyQuestsTimer : MonoBehaviour
         
         while (secs.TotalSeconds > 0)
         {
-            secs = (DateTime)dailyQuestsSaveData.updateDate - DateTime.Now;
+            secs = dailyQuestsSaveData.updateDate - DateTime.Now;
 
             foreach (var item in cardTexts)
             {

@@ -442,7 +442,7 @@ public class GachaControl : MonoBehaviour
         float time = Time.time;
         while (Time.time - time <= curveLength * 2)
         {
-            float newValue = Mathf.Lerp(startSize, endSize, curve.Evaluate((Time.time - time)));
+            float newValue = Mathf.Lerp(startSize, endSize, curve.Evaluate(Time.time - time));
             coinsCountTextTransform.localScale = new Vector2(newValue, newValue);
             if (Time.time - time >= curveLength && curCoins != additionalCoins)
             {
@@ -473,7 +473,7 @@ public class GachaControl : MonoBehaviour
         while (Time.time - time <= curveLength)
         {
             yield return null;
-            float newValue = Mathf.Lerp(1, 0, curve.Evaluate((Time.time - time)));
+            float newValue = Mathf.Lerp(1, 0, curve.Evaluate(Time.time - time));
             coinsCountTextTransform.localScale = new Vector2(newValue, newValue);
         }
         coinsCountText.text = string.Empty;
@@ -497,7 +497,7 @@ public class GachaControl : MonoBehaviour
             yield return null;
             for (int i = 0; i < amount; i++)
             {
-                m_Particles[i].position = Vector3.Lerp(startPos[i], coinsTarget.localPosition, curve.Evaluate((Time.time - time)));
+                m_Particles[i].position = Vector3.Lerp(startPos[i], coinsTarget.localPosition, curve.Evaluate(Time.time - time));
             }
             coinsParticleSystem.SetParticles(m_Particles, amount);
         }
@@ -727,7 +727,7 @@ public class GachaControl : MonoBehaviour
         // Shifts black to white over twice curveLength, keeping the image's starting alpha.
         while (Time.time - time <= curveLength * 2)
         {
-            Color iColor = Color.Lerp(Color.black, Color.white, curve.Evaluate((Time.time - time)));
+            Color iColor = Color.Lerp(Color.black, Color.white, curve.Evaluate(Time.time - time));
             fadeImage.color = new Color(iColor.r, iColor.g, iColor.b, alpha);
             yield return null;
         }

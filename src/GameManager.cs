@@ -296,7 +296,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool CheckVideoLimit()
     {
-        double minutes = (DateTime.UtcNow - (DateTime)playerDataU2.lastRewardVideoWatching).TotalMinutes;
+        double minutes = (DateTime.UtcNow - playerDataU2.lastRewardVideoWatching).TotalMinutes;
         return minutes >= playerDataU2.nextRewardVideoWatchingMinutes;
     }
 
