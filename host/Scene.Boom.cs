@@ -55,7 +55,7 @@ public static partial class Scene
         rockets.transform.localPosition = new Vector3(0f, -10f, 0f);
         rockets.GetComponent<Rigidbody>().isKinematic = true;
         Array slots = Array.CreateInstance(typeof(RocketsControl).GetNestedType("Rocket", System.Reflection.BindingFlags.NonPublic), 3);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < slots.Length; i++)
         {
             GameObject rocket = Make("Rocket" + i, rockets, typeof(BoxCollider));
             rocket.GetComponent<Collider>().isTrigger = true;

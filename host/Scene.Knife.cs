@@ -283,7 +283,7 @@ public static partial class Scene
         GameObject player = Make("Player", counter);
         GameObject[] enemyBars = new GameObject[10];
         GameObject[] playerBars = new GameObject[10];
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < enemyBars.Length; i++)
         {
             enemyBars[i] = Make("Bar" + i, enemy);
             playerBars[i] = Make("Bar" + i, player);

@@ -83,13 +83,13 @@ public class CountersTests
         levels.UpdateState(2);
 
         string[] sprites = { "LevelOpen", "LevelOpen", "LevelOpen", "LevelNext", "LevelLocked" };
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < sprites.Length; i++)
         {
             Transform slot = levels.transform.Find("Group/Level" + (i + 1));
             Assert.EndsWith(sprites[i], slot.GetComponent<Image>().sprite.name);
             Assert.Equal(i < 3, slot.Find("Check").GetComponent<Image>().enabled);
         }
-        Assert.Equal((Color)new Color32(255, 210, 0, 255), levels.transform.Find("Group/Level4/Number").GetComponent<Text>().color);
+        Assert.Equal(new Color32(255, 210, 0, 255), levels.transform.Find("Group/Level4/Number").GetComponent<Text>().color);
     }
 
     [Fact]

@@ -25,7 +25,7 @@ public class DailyPrizeTests
         Assert.Equal("100", TextOf("Canvas/DailyPrize/Coins/CoinsAmount/CoinsAmountText"));
         control.ButtonGetGift();
         Assert.Equal(1, gameManager.playerDataU4.dailyPrizeDay);
-        Assert.True((DateTime.UtcNow - (DateTime)gameManager.playerDataU4.dailyPrizeLastDay).TotalSeconds < 5);
+        Assert.True((DateTime.UtcNow - gameManager.playerDataU4.dailyPrizeLastDay).TotalSeconds < 5);
         Engine.Run(1.8f);
         Assert.Equal(0, gameManager.playerData.coins);
         Engine.Run(1f);

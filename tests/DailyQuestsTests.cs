@@ -38,7 +38,7 @@ public class DailyQuestsTests
         Assert.Equal(3, Control.CurrentDayQuests.Select(q => q.id).Distinct().Count());
         DateTime now = DateTime.Now;
         DateTime next = now.Hour < 6 ? now.Date.AddHours(6) : now.Date.AddDays(1).AddHours(6);
-        Assert.Equal(next, (DateTime)Scene.GameManager.dailyQuestsSaveData.updateDate);
+        Assert.Equal(next, Scene.GameManager.dailyQuestsSaveData.updateDate);
         Assert.Equal(Control.CurrentDayQuests.Select(q => q.id), Scene.GameManager.dailyQuestsSaveData.currentDayQuests.Select(q => q.id));
     }
 

@@ -31,7 +31,7 @@ public class StartTests
         Assert.False(Scene.DailyPrize.activeSelf);
         Assert.Equal(coins + 150, gameManager.playerData.coins);
         Assert.Equal(date, gameManager.playerData.lastGachaSpinDate);
-        Assert.Equal(date, (DateTime)gameManager.playerDataU4.dailyPrizeLastDay);
+        Assert.Equal(date, gameManager.playerDataU4.dailyPrizeLastDay);
         Assert.Null(gameManager.playerData.prevPosEndless);
         Assert.Equal(2, gameManager.playerData.gameVisit);
 
