@@ -467,26 +467,21 @@ public class AchivmentsManager : MonoBehaviour
     /// </summary>
     public void                                                     DescriptionButton       ()
     {
-        bool needClose = false;
         if (curAchivment.toggle == rateToggle)
         {
             guiManager.ButtonRate();
-            needClose = true;
         }
         else if (curAchivment.toggle == fbToggle)
         {
             guiManager.ButtonFaceBook();
-            needClose = true;
         }
         else if (curAchivment.toggle == twToggle)
         {
             guiManager.ButtonTwitter();
-            needClose = true;
         }
         else if (curAchivment.toggle == instToggle)
         {
             guiManager.ButtonInstagram();
-            needClose = true;
         }
     }
 

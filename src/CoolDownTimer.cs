@@ -45,8 +45,7 @@ public class CoolDownTimer : MonoBehaviour
         // Minutes since the last rewarded video. If the cooldown has already passed, no timer
         // starts and the texts keep their last values.
         double offset = (curDate - playerDataU2.lastRewardVideoWatching).TotalMinutes;
-        if (offset >= playerDataU2.nextRewardVideoWatchingMinutes) {
-        } else {
+        if (offset < playerDataU2.nextRewardVideoWatchingMinutes) {
             StartCoroutine(Timer());
         }
     }

@@ -66,7 +66,7 @@ public class DailyQuestsTimer : MonoBehaviour
     IEnumerator Timer()
     {
         // MaxValue only makes the loop body run at least once.
-        TimeSpan secs = TimeSpan.MaxValue;;
+        TimeSpan secs = TimeSpan.MaxValue;
         
         while (secs.TotalSeconds > 0)
         {

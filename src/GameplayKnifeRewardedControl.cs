@@ -57,12 +57,10 @@ public class GameplayKnifeRewardedControl : MonoBehaviour
 
     public bool IsGameplayRewardedAvailable ()
     {
-        bool available = false;
         currentClosedAdsWeapons = shopManager.GetAllClosedVideoCostWeapons();
-        available = gameManager.CheckVideoLimit()
-                    && gameManager.IsRewardedVideoLoaded()
-                    && currentClosedAdsWeapons.Length > 0;
-        return available;
+        return gameManager.CheckVideoLimit()
+               && gameManager.IsRewardedVideoLoaded()
+               && currentClosedAdsWeapons.Length > 0;
     }
 
     private void Close()

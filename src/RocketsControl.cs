@@ -235,7 +235,7 @@ public class RocketsControl : MonoBehaviour, IPointerUpHandler, IPointerDownHand
         int index = RocketCount > 0 ? RocketCount : rockets.Length;
         for (int i = 0; i < rockets.Length; i++)
         {
-            rockets[i].rocketTr.gameObject.SetActive(index > i ? true : false);
+            rockets[i].rocketTr.gameObject.SetActive(index > i);
         }
         for (int i = 0; i < rockets.Length; i++)
         {

@@ -73,8 +73,7 @@ public class TactitoolControl : MonoBehaviour
         bool modeCorret = gameManager.GetGeneratorMode() == GameMode.Meditation;
 
         // The integer Range excludes the max, giving 0, 1 or 2, so this is a one-in-three chance.
-        int random = Random.Range(0, 3);
-        bool randomBool = random == 0;
+        bool randomBool = Random.Range(0, 3) == 0;
 
         // All three must hold: Meditation mode, the random roll, and a swipe value above
         // threshold.

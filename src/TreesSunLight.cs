@@ -76,11 +76,9 @@ public class TreesSunLight : MonoBehaviour
                 continue;
             }
 
-            float curAlpha;
-
             // The clamp changes nothing here because out-of-band heights were already skipped
             // above.
-            curAlpha = lightThreshold * (Mathf.Clamp(camTr.position.y, minLighThreshold, maxLightThreshold) - minLighThreshold);
+            float curAlpha = lightThreshold * (Mathf.Clamp(camTr.position.y, minLighThreshold, maxLightThreshold) - minLighThreshold);
 
             // Past the midpoint the ramp is mirrored, so with slope 4 at height 75 the raw 300
             // becomes 200 - 100 = 100.
@@ -94,9 +92,7 @@ public class TreesSunLight : MonoBehaviour
                 sr.color = new Color32(255, 255, 255, (byte)curAlpha);
             }
 
-            float curAlphaLens;
-
-            curAlphaLens = lensThreshold * (Mathf.Clamp(camTr.position.y, minLighThreshold, maxLightThreshold) - minLighThreshold);
+            float curAlphaLens = lensThreshold * (Mathf.Clamp(camTr.position.y, minLighThreshold, maxLightThreshold) - minLighThreshold);
 
             if (curAlphaLens > 255)
             {
