@@ -485,13 +485,13 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
 
     public void ShopBuy()
     {
-        int id = 30;
+        int id = (int)DailyQuestID.WeaponsOpen;
         if (CheckQuest(id)) { IncreaseQuest(id); }
     }
 
     public void AchievementGet()
     {
-        int id = 31;
+        int id = (int)DailyQuestID.ChallengesOpen;
         if (CheckQuest(id)) { IncreaseQuest(id); }
     }
     

@@ -669,9 +669,9 @@ public class GachaControl : MonoBehaviour
 
     void GetReward()
     {
-        // Moving the last spin back thirty minutes, equal to gachaSpan, lets the running countdown
-        // reach zero on its next tick; keep both values equal.
-        gameManager.playerData.lastGachaSpinDate = gameManager.playerData.lastGachaSpinDate.AddMinutes(-30);
+        // Moving the last spin back by gachaSpan lets the running countdown reach zero on its next
+        // tick.
+        gameManager.playerData.lastGachaSpinDate -= gachaSpan;
 
         ButtonSkip();
     }
