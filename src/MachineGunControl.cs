@@ -88,7 +88,7 @@ public class MachineGunControl : MonoBehaviour, IPointerUpHandler, IPointerDownH
     }
     #endregion UnityMethods
 
-    #region IpointerHElpers
+    #region IPointerHandlers
 
     public void OnPointerDown(PointerEventData eventData)
     {
@@ -113,7 +113,7 @@ public class MachineGunControl : MonoBehaviour, IPointerUpHandler, IPointerDownH
             GetShootingReward();
         }
     }
-    #endregion IpointerHElpers
+    #endregion IPointerHandlers
     #region PrivateMethods
 
     void GetShootingReward()

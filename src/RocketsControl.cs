@@ -95,9 +95,9 @@ public class RocketsControl : MonoBehaviour, IPointerUpHandler, IPointerDownHand
             StopCoroutine(rocketLaunchCoroutine);
         }
     }
-    #endregion UnityMethos
+    #endregion UnityMethods
 
-    #region IPointHandlers
+    #region IPointerHandlers
 
     public void OnPointerDown(PointerEventData eventData)
     {
@@ -124,7 +124,7 @@ public class RocketsControl : MonoBehaviour, IPointerUpHandler, IPointerDownHand
             boomGeneration.SetBuyRocketsWindow();
         }
     }
-    #endregion IPointHandlers
+    #endregion IPointerHandlers
 
     #region PublicMethods
 
