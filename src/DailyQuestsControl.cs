@@ -174,9 +174,7 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
     {
         var item = currentDayQuests[id];
         // The skipped entry is cleared, so a later draw of it starts afresh.
-        item.progress = 0;
-        item.completed = false;
-        item.rewarded = false;
+        ClearQuest(item);
 
         do
         {
@@ -254,13 +252,21 @@ public class DailyQuestsControl : Singleton<DailyQuestsControl>
     {
         foreach (var item in currentDayQuests)
         {
-            item.progress = 0;
-            item.completed = false;
-            item.rewarded = false;
+            ClearQuest(item);
         }
         
         currentDayQuests.Clear();
         gameManager.dailyQuestsSaveData.totalRewardReceived = false;
+    }
+
+    /// <summary>
+    /// Clears a catalogue entry's state for the day: its progress and its flags.
+    /// </summary>
+    private void ClearQuest(DailyQuest item)
+    {
+        item.progress = 0;
+        item.completed = false;
+        item.rewarded = false;
     }
 
     /// <summary>
